@@ -594,7 +594,7 @@ public class CSVReader : MonoBehaviour
             if (StaticVariable.levelTool[i] == 0
                 && MyToolData[i]._unlock_num != string.Empty
                 && StaticVariable._levelUnlock > int.Parse(MyToolData[i]._unlock_num)
-                && MyWeaponData[i]._unlock_cost_type == "1")
+                && MyToolData[i]._unlock_cost_type == "1")
             {
                 StaticVariable.levelTool[i] = 1;
             }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HeadIron : MonoBehaviour
+{
+    public SpriteRenderer _head;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class HealthText : MonoBehaviour
+{
+    public float _value;
+    public bool isCrit;
+}

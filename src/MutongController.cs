@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MutongController : MonoBehaviour
+{
+    public SpawnController _controller;
+    public Vector3 _target;
+}

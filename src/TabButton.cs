@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TabButton : MonoBehaviour
+{
+    public void ActiveSelf() { }
+    public void DeActiveSelf() { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ToolController : MonoBehaviour
+{
+    public int _type;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TrafficSign : MonoBehaviour
+{
+    public void DamageSign(float damage) { }
+}

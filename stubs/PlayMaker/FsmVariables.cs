@@ -1,0 +1,75 @@
+// Stand-in for PlayMaker's FSM variables (HutongGames.PlayMaker): named Vector3, float and GameObject variables with .Value.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker
+{
+    public class FsmVector3
+    {
+        public string Name;
+        public Vector3 Value;
+    }
+
+    public class FsmFloat
+    {
+        public string Name;
+        public float Value;
+    }
+
+    public class FsmGameObject
+    {
+        public string Name;
+        public GameObject Value;
+    }
+
+    // One FSM instance's variables, starting from the graph's defaults; a name the graph does
+    // not declare is made on first use with the type's default value.
+    public class FsmVariables
+    {
+        readonly FsmGraph _graph;
+        readonly Dictionary<string, FsmVector3> _vector3s = new Dictionary<string, FsmVector3>();
+        readonly Dictionary<string, FsmFloat> _floats = new Dictionary<string, FsmFloat>();
+        readonly Dictionary<string, FsmGameObject> _gameObjects = new Dictionary<string, FsmGameObject>();
+
+        public FsmVariables(FsmGraph graph)
+        {
+            _graph = graph;
+        }
+
+        public FsmVector3 GetFsmVector3(string name)
+        {
+            FsmVector3 v;
+            if (!_vector3s.TryGetValue(name, out v))
+            {
+                Vector3 value;
+                if (_graph == null || !_graph.vector3s.TryGetValue(name, out value)) value = Vector3.zero;
+                v = _vector3s[name] = new FsmVector3 { Name = name, Value = value };
+            }
+            return v;
+        }
+
+        public FsmFloat GetFsmFloat(string name)
+        {
+            FsmFloat v;
+            if (!_floats.TryGetValue(name, out v))
+            {
+                float value;
+                if (_graph == null || !_graph.floats.TryGetValue(name, out value)) value = 0;
+                v = _floats[name] = new FsmFloat { Name = name, Value = value };
+            }
+            return v;
+        }
+
+        public FsmGameObject FindFsmGameObject(string name)
+        {
+            FsmGameObject v;
+            if (!_gameObjects.TryGetValue(name, out v))
+            {
+                GameObject value;
+                if (_graph == null || !_graph.gameObjects.TryGetValue(name, out value)) value = null;
+                v = _gameObjects[name] = new FsmGameObject { Name = name, Value = value };
+            }
+            return v;
+        }
+    }
+}

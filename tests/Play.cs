@@ -1,0 +1,54 @@
+// Runs the game from its start, as `dotnet run --project example` does, with a script of commands,
+// and returns what it printed. Each run begins with fresh engine and game statics.
+using System;
+using System.IO;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    public static string Run(params string[] lines)
+    {
+        Host.Reset();
+        foreach (Type type in typeof(CSVReader).Assembly.GetTypes())
+        {
+            if (type.IsGenericTypeDefinition) continue;
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            }
+            type.TypeInitializer?.Invoke(null, null);
+        }
+        UnityEngine.Random.InitState(0);
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Scenes.Register();
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Comic");
+            Host.Flush();
+            foreach (string line in lines) Shell.Run(line);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    // The value a `get` line printed, e.g. Value(output, "StaticVariable.coin").
+    public static string Value(string output, string path)
+    {
+        string last = null;
+        foreach (string line in output.Split('\n'))
+        {
+            if (line.StartsWith(path + " = ")) last = line.Substring(path.Length + 3).TrimEnd('\r');
+        }
+        return last;
+    }
+}
