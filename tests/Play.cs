@@ -1,6 +1,8 @@
 // Runs the game from its start, as `dotnet run --project example` does, with a script of commands,
 // and returns what it printed. Each run begins with fresh engine and game statics.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Example;
@@ -11,18 +13,32 @@ using Xunit;
 
 public static class Play
 {
-    public static string Run(params string[] lines)
+    // The game's statics as they are before anything runs, put back before each run.
+    static readonly Dictionary<FieldInfo, object> start = new Dictionary<FieldInfo, object>();
+
+    static Play()
     {
-        Host.Reset();
         foreach (Type type in typeof(CSVReader).Assembly.GetTypes())
         {
             if (type.IsGenericTypeDefinition) continue;
             foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                if (!f.IsLiteral && !f.IsInitOnly) start[f] = Copy(f.GetValue(null));
             }
-            type.TypeInitializer?.Invoke(null, null);
         }
+    }
+
+    static object Copy(object value)
+    {
+        if (value is Array array) return array.Clone();
+        if (value is IList list) return Activator.CreateInstance(value.GetType(), list);
+        return value;
+    }
+
+    public static string Run(params string[] lines)
+    {
+        Host.Reset();
+        foreach (var pair in start) pair.Key.SetValue(null, Copy(pair.Value));
         UnityEngine.Random.InitState(0);
         TextWriter console = Console.Out;
         var output = new StringWriter();
