@@ -12,11 +12,7 @@ public class DialogVideoAds : MonoBehaviour {
 
 
     string[] arrIconWeapon = { "handgun_1", "handgun_2", "handgun_4", "handgun_3", "handgun_0", "handgun_5" };
-    /// <summary>
-    /// Six entries, unlike the seven-tool lists elsewhere, so an index here may show a different
-    /// tool than the same index there.
-    /// </summary>
-    string[] arrIconTools = { "icon_lei", "icon_oil", "icon_slow", "icon_frozen", "icon_stop", "icon_yun" };
+    string[] arrIconTools = { "icon_lei", "icon_oil", "icon_slow", "icon_barrel", "icon_frozen", "icon_stop", "icon_yun" };
     private int countBonus;
     int type;
     int _index;

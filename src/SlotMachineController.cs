@@ -257,7 +257,7 @@ public class SlotMachineController : MonoBehaviour {
                     StaticVariable.heart += int.Parse(_gameObject._countTxt.text);
                 }
                 else {
-                    StaticVariable.heart += int.Parse(_gameObject._countTxt.text);
+                    StaticVariable.energy += int.Parse(_gameObject._countTxt.text);
                 }
                 break;
             default:

@@ -247,19 +247,38 @@ namespace UnityEngine
         // Does what waits for the end of the frame now: due destroys and a requested scene load.
         public static void Flush()
         {
-            foreach (var pair in destroys.ToArray())
+            while (true)
             {
-                if (pair.Value <= Time.time)
+                Billing.Deliver();
+                foreach (var pair in destroys.ToArray())
                 {
-                    destroys.Remove(pair);
-                    if (pair.Key) DestroyNow(pair.Key);
+                    if (pair.Value <= Time.time)
+                    {
+                        destroys.Remove(pair);
+                        if (pair.Key) DestroyNow(pair.Key);
+                    }
                 }
+                if (pendingScene != null)
+                {
+                    string name = pendingScene;
+                    pendingScene = null;
+                    Load(name);
+                }
+                // New scripts start before anything else happens to them, as before Unity's next frame.
+                StartPending();
+                if (pendingScene == null) return;
             }
-            while (pendingScene != null)
+        }
+
+        static void StartPending()
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
             {
-                string name = pendingScene;
-                pendingScene = null;
-                Load(name);
+                if (Live(mb) && !mb.started)
+                {
+                    mb.started = true;
+                    Message(mb, "Start");
+                }
             }
         }
 
@@ -299,15 +318,8 @@ namespace UnityEngine
             Time.time += scaled;
             Time.unscaledTime += dt;
             Time.timeSinceLevelLoad += scaled;
+            StartPending();
             MonoBehaviour[] list = behaviours.ToArray();
-            foreach (MonoBehaviour mb in list)
-            {
-                if (Live(mb) && !mb.started)
-                {
-                    mb.started = true;
-                    Message(mb, "Start");
-                }
-            }
             foreach (MonoBehaviour mb in list) if (Live(mb) && mb.started) Message(mb, "Update");
             foreach (MonoBehaviour mb in list)
             {
