@@ -143,6 +143,18 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keep = true;
         }
+
+        // The live components of type T on active objects, in hierarchy order.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (GameObject go in Host.All())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.components) if (c is T t && !c.destroyed) found.Add(t);
+            }
+            return found.ToArray();
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
