@@ -113,7 +113,8 @@ namespace Example
             foreach (Assembly assembly in new[] { typeof(CSVReader).Assembly, typeof(GameObject).Assembly, typeof(Shell).Assembly })
             {
                 Type type = assembly.GetTypes().FirstOrDefault(t => t.Name == name);
-                if (type != null) return type;
+                // The store's answer is the store's: no command makes it pay.
+                if (type != null && type != typeof(Billing)) return type;
             }
             throw new Exception("unknown type " + name);
         }

@@ -13,9 +13,22 @@ public class TutController : MonoBehaviour
     public Transform[] _tutPos = new Transform[17];
     public GameObject _hand;
 
+    /// <summary>
+    /// A scene opens on the current step, so the pointer goes to that step's target here.
+    /// </summary>
+    void Start()
+    {
+        Point(true);
+    }
+
     public void NextTutIndex(bool isShow)
     {
         _tutIndex++;
+        Point(isShow);
+    }
+
+    void Point(bool isShow)
+    {
         if (isShow && _tutIndex < _tutPos.Length && _tutPos[_tutIndex] != null)
         {
             _hand.SetActive(true);

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton and UISlider: the button's normal sprite name (enabled comes from Behaviour) and the slider's value.
+// Stand-in for NGUI's UIButton and UISlider: the button's normal sprite name (enabled comes from Behaviour) and the slider's value (0 to 1: a value past either end is held there).
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
@@ -8,5 +8,11 @@ public class UIButton : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-    public float value = 1;
+    float _value = 1;
+
+    public float value
+    {
+        get { return _value; }
+        set { _value = Mathf.Clamp01(value); }
+    }
 }

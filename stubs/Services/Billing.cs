@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public static class Billing
 {
     // Only a test's own call may set this; the store then answers paid.
-    public static bool testPays;
+    internal static bool testPays;
 
     static readonly List<KeyValuePair<System.Action<bool>, bool>> answers = new List<KeyValuePair<System.Action<bool>, bool>>();
 

@@ -1,0 +1,139 @@
+// Issue 6's remaining jobs from the start, as a player runs them: the ultimate, a boss level,
+// endless mode and the tutorial.
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using Xunit;
+
+public class FlowTests
+{
+    static string Run(params string[] lines) => NoError(Play.Run(lines));
+
+    static string NoError(string output)
+    {
+        Assert.DoesNotContain("error:", output);
+        return output;
+    }
+
+    // More lines in the same run.
+    static string Then(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { foreach (string line in lines) Shell.Run(line); }
+        finally { Console.SetOut(console); }
+        return NoError(output.ToString());
+    }
+
+    static string V(string output, string path) => Play.Value(output, path);
+
+    // Every value a `get` of the path printed, in order.
+    static string[] All(string output, string path) =>
+        output.Split('\n').Where(l => l.StartsWith(path + " = ")).Select(l => l.Substring(path.Length + 3).TrimEnd('\r')).ToArray();
+
+    static int Count(string text, string line) => text.Split('\n').Count(l => l.StartsWith(line));
+
+    [Fact]
+    public void Ultimate_BelowFullOffersToBuyWhenFullThreeVolleysOfSixShells()
+    {
+        string output = Run("seed 1", "scene SelectMap", "click UIShopController.SelectLevel 1", "wait 3", "click PlayerController.MakeUltimate",
+            "get BuyItemInGameDialog._name.text", "click BuyItemInGameDialog.CloseDialog", "wait 0.5", "set StaticVariable.currentPlayerAnger 99",
+            "tap 900 240", "wait 1", "tap 900 240", "wait 1", "get StaticVariable.currentPlayerAnger", "get Icon:UISprite.spriteName",
+            "click PlayerController.MakeUltimate", "get PlayerController:SkeletonAnimation.state",
+            "get Icon:UISprite.spriteName", "wait 3", "get StaticVariable.currentPlayerAnger", "wait 4", "get HealthText._value");
+        Assert.Equal("Ultimate", V(output, "BuyItemInGameDialog._name.text"));
+        // The kill filled the bar and lit the button; firing empties it.
+        Assert.Equal(new[] { "100", "0" }, All(output, "StaticVariable.currentPlayerAnger"));
+        Assert.Equal(new[] { "bomb", "anger2" }, All(output, "Icon:UISprite.spriteName"));
+        Assert.Equal("Dap bom", V(output, "PlayerController:SkeletonAnimation.state"));
+        // 1.5 s + 1 s before the first shells land; then 3 x 6 blasts of 90 + 130 x level 1.
+        string fired = output.Substring(output.IndexOf("PlayerController:SkeletonAnimation.state"));
+        string first3s = fired.Substring(0, fired.IndexOf("StaticVariable.currentPlayerAnger"));
+        Assert.Contains("sound: ultimate2", first3s);
+        Assert.Equal(0, Count(first3s, "sound: ultimateEx"));
+        Assert.Equal(18, Count(fired, "sound: ultimateEx"));
+        Assert.Equal("220", V(output, "HealthText._value"));
+    }
+
+    [Fact]
+    public void BossLevel_WarningBossBarChestPropsAndWin()
+    {
+        string output = Run("seed 1", "set StaticVariable._selectMap 17", "set StaticVariable.selectedBoat 0,1,2", "set StaticVariable.levelBoat 30,30,30,0",
+            "scene GamePlay", "get SpawnController._bossWarring", "wait 3", "get SpawnController._bossWarring", "wait 6",
+            "click GameController.KillAllEnemy", "wait 7", "click GameController.KillAllEnemy", "wait 7", "click GameController.KillAllEnemy", "wait 7",
+            "click GameController.KillAllEnemy", "wait 10", "get SpawnController.listCurrentEnemy", "get MonsterController.isBoss",
+            "set MonsterController._localHealth 1500", "set MonsterController._health.Value 1500", "tap 380 400", "wait 1",
+            "get SpawnController._progressBar.value", "get ProgressValue:UILabel.text",
+            "set MonsterController._localHealth 1", "set MonsterController._health.Value 1", "tap 380 400", "wait 1",
+            "get SpawnController._progressBar.value", "get GameController.isWin", "wait 2", "touch Chest", "wait 1");
+        Assert.Equal(new[] { "BossWarning (active) at (0, 0)", "BossWarning (inactive) at (0, 0)" }, All(output, "SpawnController._bossWarring"));
+        Assert.Equal(("1 [MonsterController(Clone) (active) at (-2.6, -1.1)]", "True"), (V(output, "SpawnController.listCurrentEnemy"), V(output, "MonsterController.isBoss")));
+        // The bar is the boss's health over its table hp (3000).
+        float bar = float.Parse(All(output, "SpawnController._progressBar.value")[0], System.Globalization.CultureInfo.InvariantCulture);
+        Assert.InRange(bar, 0.48f, 0.5f);
+        Assert.Equal((int)(bar * 100) + "%", V(output, "ProgressValue:UILabel.text"));
+        Assert.Equal(("0", "True"), (V(output, "SpawnController._progressBar.value"), V(output, "GameController.isWin")));
+        int props = SpawnController.countPropBoss;
+        Assert.InRange(props, 8, 10);
+        // Enemies' drops lie about too; tapping every prop picks the boss props up.
+        int all = Shell.Objects().Count(go => go.GetComponent<PropsDrop>() != null);
+        output = Then(Enumerable.Repeat("touch Prop", all).Concat(new[] { "get WinDialog.gameObject", "get StaticVariable.arrBossFirst" }).ToArray());
+        Assert.StartsWith("WinDialog (active)", V(output, "WinDialog.gameObject"));
+        Assert.Equal("[True, False, False]", V(output, "StaticVariable.arrBossFirst"));
+    }
+
+    [Fact]
+    public void Endless_EnemiesWithoutEndHarderEveryTenABossAtFiftyLosingPaysWithoutReback()
+    {
+        string output = Run("seed 1", "set StaticVariable._levelUnlock 31", "set StaticVariable.selectedBoat 0,1,2", "set StaticVariable.levelBoat 100,100,100,0",
+            "scene SelectMap", "click UIShopController.SelectLevel 150", "get StaticVariable._selectMap", "wait 15", "get GameController.endlessIns",
+            "get StaticVariable._difficultMap", "wait 50", "get GameController.endlessIns", "get StaticVariable._difficultMap");
+        Assert.Equal("30", V(output, "StaticVariable._selectMap"));
+        int[] ins = All(output, "GameController.endlessIns").Select(int.Parse).ToArray();
+        int[] difficulty = All(output, "StaticVariable._difficultMap").Select(int.Parse).ToArray();
+        Assert.True(ins[0] > 10 && ins[1] > 51, string.Join(",", ins));
+        Assert.Equal(ins.Select(n => 1 + (n - 1) / 10), difficulty);
+        Assert.Contains(SpawnController.listCurrentEnemy, e => e.GetComponent<MonsterController>().isBoss);
+
+        output = Run("seed 1", "set StaticVariable._levelUnlock 31", "scene SelectMap", "click UIShopController.SelectLevel 150",
+            "set UIController.goldInMap 25", "wait 12", "get RebornDialog.gameObject", "wait 11", "get LoseDialog.gameObject", "get StaticVariable.coin",
+            "click LoseDialog.Home", "get StaticVariable.countWeapon");
+        Assert.StartsWith("RebornDialog (active)", V(output, "RebornDialog.gameObject"));
+        Assert.StartsWith("LoseDialog (active)", V(output, "LoseDialog.gameObject"));
+        // Endless magazines take nothing from stock, and nothing goes back.
+        Assert.Equal(("6025", "[50, 0, 0, 0, 0, 0]"), (V(output, "StaticVariable.coin"), V(output, "StaticVariable.countWeapon")));
+    }
+
+    [Fact]
+    public void Tutorial_StepsAcrossMapLevelAndShopWithThePointerOnEachTarget()
+    {
+        string[] step = { "get TutController._tutIndex", "get TutController._hand" };
+        string[] shot = { "tap 640 600", "wait 1" };
+        string output = Run(new[] { "seed 1", "scene SelectMap" }.Concat(step)
+            .Concat(new[] { "click UIShopController.ShowShop", "click UIShopController.ChoiceTab 1", "click ItemTabShop.Equip", "click UIShopController.CloseShop",
+                "click UIShopController.SelectLevel 1" }).Concat(step).Concat(new[] { "wait 3" })
+            .Concat(Enumerable.Repeat(shot, 4).SelectMany(s => s)).Concat(step)
+            .Concat(new[] { "click UIController.UseTool 0", "tap 800 320", "wait 1" }).Concat(step)
+            .Concat(new[] { "click PlayerController.MakeUltimate" }).Concat(step)
+            .Concat(new[] { "wait 6", "click GameController.KillAllEnemy", "wait 4", "click GameController.KillAllEnemy", "wait 3" }).Concat(step)
+            .Concat(new[] { "click WinDialog.BackHome" }).Concat(step)
+            .Concat(new[] { "click UIShopController.ShowShop" }).Concat(step)
+            .Concat(new[] { "click ItemTabShop.Upgrade" }).Concat(step)
+            .Concat(Enumerable.Range(1, 5).Select(i => "click UIShopController.ChoiceTab " + i)).Concat(step)
+            .Concat(new[] { "click UIShopController.CloseShop" }).Concat(step)
+            .Concat(new[] { "click UIShopController.SelectLevel 2" }).Concat(step).ToArray());
+        string[] hand = All(output, "TutController._hand").Select(h => h.Substring(h.IndexOf('('))).ToArray();
+        Assert.Equal(new[] { "0", "1", "2", "3", "4", "5", "7", "9", "10", "15", "16", "17" }, All(output, "TutController._tutIndex"));
+        // Level 1, fire field, tool button, anger button, none to the map, shop button, first
+        // weapon's upgrade, tab 1, close, level 2.
+        Assert.Equal(new[] { "(active) at (150, -80)", "(active) at (2, -1)", "(active) at (100, -300)", "(active) at (560, -280)" }, hand.Take(4));
+        Assert.StartsWith("(inactive)", hand[4]);
+        Assert.StartsWith("(inactive)", hand[5]);
+        Assert.Equal(new[] { "(active) at (550, -300)", "(active) at (-50, 150)", "(active) at (-300, 250)", "(active) at (600, 320)", "(active) at (300, 80)" },
+            hand.Skip(6).Take(5));
+        Assert.StartsWith("(inactive)", hand[11]);
+        Assert.Equal(2, StaticVariable.levelWeapon[0]);
+    }
+}
