@@ -17,21 +17,9 @@ public class FlowTests
     }
 
     // More lines in the same run.
-    static string Then(params string[] lines)
-    {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { foreach (string line in lines) Shell.Run(line); }
-        finally { Console.SetOut(console); }
-        return NoError(output.ToString());
-    }
+    static string Then(params string[] lines) => NoError(Play.Then(lines));
 
     static string V(string output, string path) => Play.Value(output, path);
-
-    // Every value a `get` of the path printed, in order.
-    static string[] All(string output, string path) =>
-        output.Split('\n').Where(l => l.StartsWith(path + " = ")).Select(l => l.Substring(path.Length + 3).TrimEnd('\r')).ToArray();
 
     static int Count(string text, string line) => text.Split('\n').Count(l => l.StartsWith(line));
 
@@ -45,8 +33,8 @@ public class FlowTests
             "get Icon:UISprite.spriteName", "wait 3", "get StaticVariable.currentPlayerAnger", "wait 4", "get HealthText._value");
         Assert.Equal("Ultimate", V(output, "BuyItemInGameDialog._name.text"));
         // The kill filled the bar and lit the button; firing empties it.
-        Assert.Equal(new[] { "100", "0" }, All(output, "StaticVariable.currentPlayerAnger"));
-        Assert.Equal(new[] { "bomb", "anger2" }, All(output, "Icon:UISprite.spriteName"));
+        Assert.Equal(new[] { "100", "0" }, Play.Values(output, "StaticVariable.currentPlayerAnger"));
+        Assert.Equal(new[] { "bomb", "anger2" }, Play.Values(output, "Icon:UISprite.spriteName"));
         Assert.Equal("Dap bom", V(output, "PlayerController:SkeletonAnimation.state"));
         // 1.5 s + 1 s before the first shells land; then 3 x 6 blasts of 90 + 130 x level 1.
         string fired = output.Substring(output.IndexOf("PlayerController:SkeletonAnimation.state"));
@@ -68,10 +56,10 @@ public class FlowTests
             "get SpawnController._progressBar.value", "get ProgressValue:UILabel.text",
             "set MonsterController._localHealth 1", "set MonsterController._health.Value 1", "tap 380 400", "wait 1",
             "get SpawnController._progressBar.value", "get GameController.isWin", "wait 2", "touch Chest", "wait 1");
-        Assert.Equal(new[] { "BossWarning (active) at (0, 0)", "BossWarning (inactive) at (0, 0)" }, All(output, "SpawnController._bossWarring"));
+        Assert.Equal(new[] { "BossWarning (active) at (0, 0)", "BossWarning (inactive) at (0, 0)" }, Play.Values(output, "SpawnController._bossWarring"));
         Assert.Equal(("1 [MonsterController(Clone) (active) at (-2.6, -1.1)]", "True"), (V(output, "SpawnController.listCurrentEnemy"), V(output, "MonsterController.isBoss")));
         // The bar is the boss's health over its table hp (3000).
-        float bar = float.Parse(All(output, "SpawnController._progressBar.value")[0], System.Globalization.CultureInfo.InvariantCulture);
+        float bar = float.Parse(Play.Values(output, "SpawnController._progressBar.value")[0], System.Globalization.CultureInfo.InvariantCulture);
         Assert.InRange(bar, 0.48f, 0.5f);
         Assert.Equal((int)(bar * 100) + "%", V(output, "ProgressValue:UILabel.text"));
         Assert.Equal(("0", "True"), (V(output, "SpawnController._progressBar.value"), V(output, "GameController.isWin")));
@@ -91,8 +79,8 @@ public class FlowTests
             "scene SelectMap", "click UIShopController.SelectLevel 150", "get StaticVariable._selectMap", "wait 15", "get GameController.endlessIns",
             "get StaticVariable._difficultMap", "wait 50", "get GameController.endlessIns", "get StaticVariable._difficultMap");
         Assert.Equal("30", V(output, "StaticVariable._selectMap"));
-        int[] ins = All(output, "GameController.endlessIns").Select(int.Parse).ToArray();
-        int[] difficulty = All(output, "StaticVariable._difficultMap").Select(int.Parse).ToArray();
+        int[] ins = Play.Values(output, "GameController.endlessIns").Select(int.Parse).ToArray();
+        int[] difficulty = Play.Values(output, "StaticVariable._difficultMap").Select(int.Parse).ToArray();
         Assert.True(ins[0] > 10 && ins[1] > 51, string.Join(",", ins));
         Assert.Equal(ins.Select(n => 1 + (n - 1) / 10), difficulty);
         Assert.Contains(SpawnController.listCurrentEnemy, e => e.GetComponent<MonsterController>().isBoss);
@@ -124,8 +112,8 @@ public class FlowTests
             .Concat(Enumerable.Range(1, 5).Select(i => "click UIShopController.ChoiceTab " + i)).Concat(step)
             .Concat(new[] { "click UIShopController.CloseShop" }).Concat(step)
             .Concat(new[] { "click UIShopController.SelectLevel 2" }).Concat(step).ToArray());
-        string[] hand = All(output, "TutController._hand").Select(h => h.Substring(h.IndexOf('('))).ToArray();
-        Assert.Equal(new[] { "0", "1", "2", "3", "4", "5", "7", "9", "10", "15", "16", "17" }, All(output, "TutController._tutIndex"));
+        string[] hand = Play.Values(output, "TutController._hand").Select(h => h.Substring(h.IndexOf('('))).ToArray();
+        Assert.Equal(new[] { "0", "1", "2", "3", "4", "5", "7", "9", "10", "15", "16", "17" }, Play.Values(output, "TutController._tutIndex"));
         // Level 1, fire field, tool button, anger button, none to the map, shop button, first
         // weapon's upgrade, tab 1, close, level 2.
         Assert.Equal(new[] { "(active) at (150, -80)", "(active) at (2, -1)", "(active) at (100, -300)", "(active) at (560, -280)" }, hand.Take(4));

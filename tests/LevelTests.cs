@@ -23,13 +23,9 @@ public class LevelTests
     // More lines in the same run (no reset), with what they print.
     static string Then(params string[] lines)
     {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { foreach (string line in lines) Shell.Run(line); }
-        finally { Console.SetOut(console); }
-        Assert.DoesNotContain("error:", output.ToString());
-        return output.ToString();
+        string output = Play.Then(lines);
+        Assert.DoesNotContain("error:", output);
+        return output;
     }
 
     static string V(string output, string path) => Play.Value(output, path);

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Example;
 using UnityEngine;
@@ -57,14 +58,32 @@ public static class Play
         return output.ToString();
     }
 
-    // The value a `get` line printed, e.g. Value(output, "StaticVariable.coin").
+    // More lines in the same run (no reset), with what they print.
+    public static string Then(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (string line in lines) Shell.Run(line);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    // Every value a `get` of the path printed, in order.
+    public static string[] Values(string output, string path)
+    {
+        return output.Split('\n').Where(l => l.StartsWith(path + " = ")).Select(l => l.Substring(path.Length + 3).TrimEnd('\r')).ToArray();
+    }
+
+    // The value the last `get` of the path printed, e.g. Value(output, "StaticVariable.coin").
     public static string Value(string output, string path)
     {
-        string last = null;
-        foreach (string line in output.Split('\n'))
-        {
-            if (line.StartsWith(path + " = ")) last = line.Substring(path.Length + 3).TrimEnd('\r');
-        }
-        return last;
+        return Values(output, path).LastOrDefault();
     }
 }

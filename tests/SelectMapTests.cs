@@ -15,10 +15,6 @@ public class SelectMapTests
         return output;
     }
 
-    // Every value a `get` of the path printed, in order.
-    static string[] Values(string output, string path) =>
-        output.Split('\n').Where(l => l.StartsWith(path + " = ")).Select(l => l.Substring(path.Length + 3).TrimEnd('\r')).ToArray();
-
     static string V(string output, string path) => Play.Value(output, path);
 
     static T[] Live<T>() where T : Component => Shell.Objects().Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
@@ -52,11 +48,11 @@ public class SelectMapTests
             "click UIShopController.ChoiceTab 1", "get UIShopController.arrItem", "click UIShopController.ChoiceTab 2", "get UIShopController.arrItem",
             "click UIShopController.ChoiceTab 3", "get UIShopController.arrItem", "click UIShopController.ChoiceTab 4", "get PanelVip:Transform.gameObject",
             "click UIShopController.ChoiceTab 5", "get PanelHero:Transform.gameObject");
-        Assert.Equal(new[] { "6", "7", "6", "4" }, Values(output, "UIShopController.arrItem").Select(v => v.Split(' ')[0]));
+        Assert.Equal(new[] { "6", "7", "6", "4" }, Play.Values(output, "UIShopController.arrItem").Select(v => v.Split(' ')[0]));
         Assert.Equal("5400", V(output, "StaticVariable.coin"));
-        Assert.Equal(new[] { "[1, 2, 0, 0, 0, 0]", "[1, 2, 0, 0, 0, 0]" }, Values(output, "StaticVariable.levelWeapon"));
+        Assert.Equal(new[] { "[1, 2, 0, 0, 0, 0]", "[1, 2, 0, 0, 0, 0]" }, Play.Values(output, "StaticVariable.levelWeapon"));
         Assert.StartsWith("StoreDialog (active)", V(output, "StoreDialog:Transform.gameObject"));
-        Assert.Equal(new[] { "[0, 1]", "[0]" }, Values(output, "StaticVariable.selectedWeapon"));
+        Assert.Equal(new[] { "[0, 1]", "[0]" }, Play.Values(output, "StaticVariable.selectedWeapon"));
         Assert.Equal(("handgun_2", "Equiped", "M16"), (V(output, "WeaponIcon1:UISprite.spriteName"), V(output, "ItemTabShop#1._equipLabel.text"), V(output, "DialogInfor._name.text")));
         Assert.True(V(output, "PanelVip:Transform.gameObject").Contains("(active)") && V(output, "PanelHero:Transform.gameObject").Contains("(active)"));
     }
@@ -69,7 +65,7 @@ public class SelectMapTests
             "set StaticVariable.choiceChar 1,1,0", "click UIShopController.ChoiceCharacter 2", "get StaticVariable.choiceChar",
             "get CharShop#0._txtBtn.text", "get CharShop#1._txtBtn.text");
         Assert.Contains("purchase: com.welritec.pirate.defense.women not paid", output);
-        Assert.Equal(new[] { "[2, 0, 0]", "[1, 2, 0]" }, Values(output, "StaticVariable.choiceChar"));
+        Assert.Equal(new[] { "[2, 0, 0]", "[1, 2, 0]" }, Play.Values(output, "StaticVariable.choiceChar"));
         Assert.Equal(("Equip", "Equiped"), (V(output, "CharShop#0._txtBtn.text"), V(output, "CharShop#1._txtBtn.text")));
     }
 
@@ -83,7 +79,7 @@ public class SelectMapTests
         Assert.Equal("4", V(output, "UIShopController._posContent.childCount"));
         Assert.Equal(("120000", "9.99"), (V(output, "ItemStore#3._value.text"), V(output, "ItemStore#3._price.text")));
         Assert.Contains("purchase: com.ffs.pirate.defense.8000coins not paid", output);
-        Assert.Equal(new[] { "6000", "9000" }, Values(output, "StaticVariable.coin"));
+        Assert.Equal(new[] { "6000", "9000" }, Play.Values(output, "StaticVariable.coin"));
         Assert.Equal(("5", "[8, 0, 0, 0, 0, 0, 0]"), (V(output, "StaticVariable.heart"), V(output, "StaticVariable.countTool")));
         foreach (string days in new[] { "1", "7", "30" })
             Assert.Contains("purchase: com.welritec.pirate.defense." + days + "vip not paid", output);
@@ -144,7 +140,7 @@ public class SelectMapTests
         Assert.Contains("message: Failed | Failed to connect. Please check your Internet connection", output);
         Assert.Equal(("coin_2", "1000"), (V(output, "DialogVideoAds._icon.spriteName"), V(output, "DialogVideoAds._count.text")));
         Assert.Contains("ad: rewarded video\nmessage: Congratulations | The Gift has been received successfully.!", output.Replace("\r", ""));
-        Assert.Equal(new[] { "6000", "7000" }, Values(output, "StaticVariable.coin"));
+        Assert.Equal(new[] { "6000", "7000" }, Play.Values(output, "StaticVariable.coin"));
     }
 
     [Fact]
@@ -153,7 +149,7 @@ public class SelectMapTests
         string output = Map("get UIShopController._panelBG.childCount", "click UIShopController.ShowWitchDialog", "click DialogBuyWitch.BuyWitch",
             "wait 25", "get UIShopController._panelBG.childCount");
         Assert.Contains("purchase: com.ffs.pirate.defense.witch not paid", output);
-        string[] ships = Values(output, "UIShopController._panelBG.childCount");
+        string[] ships = Play.Values(output, "UIShopController._panelBG.childCount");
         Assert.True(int.Parse(ships[1]) > int.Parse(ships[0]));
     }
 
@@ -196,7 +192,7 @@ public class SelectMapTests
             "get StaticVariable.selectedWeapon", "set StaticVariable.coin 0", "click UIShopController.ChoiceTab 2", "click ItemTabShop#5.Upgrade",
             "get StaticVariable.levelFriendly", "get StaticVariable.coin");
         // The crossbow unlocks for its unlock coins; weapon 2 at its max level stays.
-        Assert.Equal(new[] { "3000", "0" }, Values(output, "StaticVariable.coin"));
+        Assert.Equal(new[] { "3000", "0" }, Play.Values(output, "StaticVariable.coin"));
         Assert.Equal("[1, 1, 10, 1, 0, 0]", V(output, "StaticVariable.levelWeapon"));
         // Weapon 0 is always carried, weapon 4 is locked, and three slots take no fourth.
         Assert.Equal("[0, 1, 2]", V(output, "StaticVariable.selectedWeapon"));
@@ -211,7 +207,7 @@ public class SelectMapTests
         string output = Map("set TutController._tutIndex 7", "click UIShopController.ShowShop", "get TutController._tutIndex",
             "click ItemTabShop#1.Upgrade", "get TutController._tutIndex", "click ItemTabShop#0.Upgrade", "get TutController._tutIndex",
             "get TutController._hand", "get TabTool:Transform.gameObject");
-        Assert.Equal(new[] { "9", "9", "10" }, Values(output, "TutController._tutIndex"));
+        Assert.Equal(new[] { "9", "9", "10" }, Play.Values(output, "TutController._tutIndex"));
         // The pointer moves on to the next step's target, the tools tab.
         Assert.Equal(V(output, "TabTool:Transform.gameObject").Replace("TabTool", "Hand"), V(output, "TutController._hand"));
     }
