@@ -149,7 +149,7 @@ namespace Example
             int dot = target.LastIndexOf('.');
             string spec = target.Substring(0, dot), methodName = target.Substring(dot + 1);
             Type type = FindType(TypeName(spec));
-            MethodInfo method = type.GetMethods(Members).FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+            MethodInfo method = type.GetMethods(Members & ~BindingFlags.NonPublic).FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
             if (method == null) throw new Exception("unknown method " + target);
             object instance = method.IsStatic ? null : FindComponent(spec, type, true);
             object[] values = method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();

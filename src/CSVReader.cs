@@ -52,9 +52,10 @@ public class CSVReader : MonoBehaviour
     /// </summary>
     public void Awake()
     {
-        // Makes sure at least one weapon is selected: weapon 0 is the default when nothing is
-        // stored yet.
+        // Makes sure at least one weapon and one tool are selected: weapon 0 and tool 0 are the
+        // defaults when nothing is stored yet.
         if (StaticVariable.selectedWeapon.Count == 0) StaticVariable.selectedWeapon.Add(0);
+        if (StaticVariable.selectedTool.Count == 0) StaticVariable.selectedTool.Add(0);
         LoadDataGame(); // load config
         MyMonsters = GetMonster();
         MyBullets = GetBullet();

@@ -37,8 +37,7 @@ public class DialogVideoAds : MonoBehaviour {
                 break;
             case 2:
                 System.Collections.Generic.List<int> indexWpList = new System.Collections.Generic.List<int>();
-                // Starts at 1, so weapon 0 is never offered.
-                for (int i = 1; i < StaticVariable.levelWeapon.Length; i++) {
+                for (int i = 0; i < StaticVariable.levelWeapon.Length; i++) {
                     if (StaticVariable.levelWeapon[i] > 0) {
                         indexWpList.Add(i);
                     }

@@ -100,8 +100,7 @@ public class FlowTests
         string[] step = { "get TutController._tutIndex", "get TutController._hand" };
         string[] shot = { "tap 640 600", "wait 1" };
         string output = Run(new[] { "seed 1", "scene SelectMap" }.Concat(step)
-            .Concat(new[] { "click UIShopController.ShowShop", "click UIShopController.ChoiceTab 1", "click ItemTabShop.Equip", "click UIShopController.CloseShop",
-                "click UIShopController.SelectLevel 1" }).Concat(step).Concat(new[] { "wait 3" })
+            .Concat(new[] { "click UIShopController.SelectLevel 1" }).Concat(step).Concat(new[] { "wait 3" })
             .Concat(Enumerable.Repeat(shot, 4).SelectMany(s => s)).Concat(step)
             .Concat(new[] { "click UIController.UseTool 0", "tap 800 320", "wait 1" }).Concat(step)
             .Concat(new[] { "click PlayerController.MakeUltimate" }).Concat(step)

@@ -83,6 +83,11 @@ public class SelectMapTests
         Assert.Equal(("5", "[8, 0, 0, 0, 0, 0, 0]"), (V(output, "StaticVariable.heart"), V(output, "StaticVariable.countTool")));
         foreach (string days in new[] { "1", "7", "30" })
             Assert.Contains("purchase: com.welritec.pirate.defense." + days + "vip not paid", output);
+
+        // A click is a button's: the store's private answer is out of its reach.
+        output = Play.Run("scene SelectMap", "click InAppController.OnPurchase com.ffs.pirate.defense.8000coins true", "get StaticVariable.coin");
+        Assert.Contains("error: unknown method InAppController.OnPurchase", output);
+        Assert.Equal("6000", V(output, "StaticVariable.coin"));
     }
 
     [Fact]
@@ -213,7 +218,7 @@ public class SelectMapTests
     }
 
     [Fact]
-    public void Mends_SlotEnergyPropAndVideoAdsToolIcons()
+    public void Mends_SlotEnergyPropVideoAdsToolIconsAndFirstWeaponsAmmo()
     {
         Map("set StaticVariable.coin 5000", "click UIShopController.ShowSlotMachine", "wait 0.1", "click SlotMachineController.Slot", "wait 8");
         foreach (UICenterOnChild reel in Live<UICenterOnChild>())
@@ -231,5 +236,11 @@ public class SelectMapTests
             "click UIShopController.ShowDialogAds", "get DialogVideoAds._icon.spriteName", "click DialogVideoAds.Accept", "get StaticVariable.countTool");
         Assert.Equal("icon_yun", V(output, "DialogVideoAds._icon.spriteName"));
         Assert.Equal("[3, 0, 0, 0, 0, 0, 5]", V(output, "StaticVariable.countTool"));
+
+        // Only weapon 0 owned, as for a new player: its ammo is offered, where the empty list threw.
+        output = Map("seed 3", "click UIShopController.ShowDialogAds", "click DialogVideoAds.Accept",
+            "click UIShopController.ShowDialogAds", "get DialogVideoAds._icon.spriteName", "get DialogVideoAds._count.text", "click DialogVideoAds.Accept", "get StaticVariable.countWeapon");
+        Assert.Equal("handgun_1", V(output, "DialogVideoAds._icon.spriteName"));
+        Assert.Equal("[" + (50 + int.Parse(V(output, "DialogVideoAds._count.text"))) + ", 0, 0, 0, 0, 0]", V(output, "StaticVariable.countWeapon"));
     }
 }
