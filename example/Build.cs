@@ -41,11 +41,10 @@ namespace Example
             return box;
         }
 
-        public static BoxCollider2D Box2D(GameObject go, float width, float height, bool trigger = true)
+        public static BoxCollider2D Box2D(GameObject go, float width, float height)
         {
             BoxCollider2D box = go.AddComponent<BoxCollider2D>();
             box.size = new Vector2(width, height);
-            box.isTrigger = trigger;
             return box;
         }
 

@@ -1,4 +1,4 @@
-// The host's part: registers the scenes, loads the first one and runs the commands of HOST.md,
+// The host's part: registers the scenes, loads the first one and runs the README's commands,
 // read from standard input or from the file named by the first argument.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Turns the commands of HOST.md into frames, button clicks, taps and field reads and writes.
+// Turns the README's commands into frames, button clicks, taps and field reads and writes.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -123,7 +123,7 @@ public class GameController : MonoBehaviour
     {
         foreach (int row in StaticVariable.selectedFriend)
         {
-            if (row <= 0 || row >= StaticVariable.levelFriendly.Length || StaticVariable.levelFriendly[row] <= 0)
+            if (row <= 0 || StaticVariable.levelFriendly[row] <= 0)
             {
                 continue;
             }
@@ -144,7 +144,7 @@ public class GameController : MonoBehaviour
         _healthMax = float.Parse(CSVReader.MyWaves[StaticVariable._selectMap]._hp);
         foreach (int boat in StaticVariable.selectedBoat)
         {
-            if (boat < 0 || boat >= StaticVariable.levelBoat.Length || StaticVariable.levelBoat[boat] <= 0)
+            if (StaticVariable.levelBoat[boat] <= 0)
             {
                 continue;
             }

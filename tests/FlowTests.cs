@@ -1,5 +1,4 @@
-// Issue 6's remaining jobs from the start, as a player runs them: the ultimate, a boss level,
-// endless mode and the tutorial.
+// The ultimate, a boss level, endless mode and the tutorial from the start, as a player runs them.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,18 +7,7 @@ using Xunit;
 
 public class FlowTests
 {
-    static string Run(params string[] lines) => NoError(Play.Run(lines));
-
-    static string NoError(string output)
-    {
-        Assert.DoesNotContain("error:", output);
-        return output;
-    }
-
-    // More lines in the same run.
-    static string Then(params string[] lines) => NoError(Play.Then(lines));
-
-    static string V(string output, string path) => Play.Value(output, path);
+    static string Run(params string[] lines) => Play.NoError(Play.Run(lines));
 
     static int Count(string text, string line) => text.Split('\n').Count(l => l.StartsWith(line));
 
@@ -31,25 +19,25 @@ public class FlowTests
             "tap 900 240", "wait 1", "tap 900 240", "wait 1", "get StaticVariable.currentPlayerAnger", "get Icon:UISprite.spriteName",
             "click PlayerController.MakeUltimate", "get PlayerController:SkeletonAnimation.state",
             "get Icon:UISprite.spriteName", "wait 3", "get StaticVariable.currentPlayerAnger", "wait 4", "get HealthText._value");
-        Assert.Equal("Ultimate", V(output, "BuyItemInGameDialog._name.text"));
+        Assert.Equal("Ultimate", Play.Value(output, "BuyItemInGameDialog._name.text"));
         // The kill filled the bar and lit the button; firing empties it.
         Assert.Equal(new[] { "100", "0" }, Play.Values(output, "StaticVariable.currentPlayerAnger"));
         Assert.Equal(new[] { "bomb", "anger2" }, Play.Values(output, "Icon:UISprite.spriteName"));
-        Assert.Equal("Dap bom", V(output, "PlayerController:SkeletonAnimation.state"));
+        Assert.Equal("Dap bom", Play.Value(output, "PlayerController:SkeletonAnimation.state"));
         // 1.5 s + 1 s before the first shells land; then 3 x 6 blasts of 90 + 130 x level 1.
         string fired = output.Substring(output.IndexOf("PlayerController:SkeletonAnimation.state"));
         string first3s = fired.Substring(0, fired.IndexOf("StaticVariable.currentPlayerAnger"));
         Assert.Contains("sound: ultimate2", first3s);
         Assert.Equal(0, Count(first3s, "sound: ultimateEx"));
         Assert.Equal(18, Count(fired, "sound: ultimateEx"));
-        Assert.Equal("220", V(output, "HealthText._value"));
+        Assert.Equal("220", Play.Value(output, "HealthText._value"));
     }
 
     [Fact]
-    public void BossLevel_WarningBossBarChestPropsAndWin()
+    public void BossLevel_WarningBossBarChestPropsAndWinOnTheLastBossProp()
     {
         string output = Run("seed 1", "set StaticVariable._selectMap 17", "set StaticVariable.selectedBoat 0,1,2", "set StaticVariable.levelBoat 30,30,30,0",
-            "scene GamePlay", "get SpawnController._bossWarring", "wait 3", "get SpawnController._bossWarring", "wait 6",
+            "set TutController._tutIndex 4", "scene GamePlay", "get SpawnController._bossWarring", "wait 3", "get SpawnController._bossWarring", "wait 6",
             "click GameController.KillAllEnemy", "wait 7", "click GameController.KillAllEnemy", "wait 7", "click GameController.KillAllEnemy", "wait 7",
             "click GameController.KillAllEnemy", "wait 10", "get SpawnController.listCurrentEnemy", "get MonsterController.isBoss",
             "set MonsterController._localHealth 1500", "set MonsterController._health.Value 1500", "tap 380 400", "wait 1",
@@ -57,19 +45,21 @@ public class FlowTests
             "set MonsterController._localHealth 1", "set MonsterController._health.Value 1", "tap 380 400", "wait 1",
             "get SpawnController._progressBar.value", "get GameController.isWin", "wait 2", "touch Chest", "wait 1");
         Assert.Equal(new[] { "BossWarning (active) at (0, 0)", "BossWarning (inactive) at (0, 0)" }, Play.Values(output, "SpawnController._bossWarring"));
-        Assert.Equal(("1 [MonsterController(Clone) (active) at (-2.6, -1.1)]", "True"), (V(output, "SpawnController.listCurrentEnemy"), V(output, "MonsterController.isBoss")));
+        Assert.Equal(("1 [MonsterController(Clone) (active) at (-2.6, -1.1)]", "True"), (Play.Value(output, "SpawnController.listCurrentEnemy"), Play.Value(output, "MonsterController.isBoss")));
         // The bar is the boss's health over its table hp (3000).
         float bar = float.Parse(Play.Values(output, "SpawnController._progressBar.value")[0], System.Globalization.CultureInfo.InvariantCulture);
         Assert.InRange(bar, 0.48f, 0.5f);
-        Assert.Equal((int)(bar * 100) + "%", V(output, "ProgressValue:UILabel.text"));
-        Assert.Equal(("0", "True"), (V(output, "SpawnController._progressBar.value"), V(output, "GameController.isWin")));
+        Assert.Equal((int)(bar * 100) + "%", Play.Value(output, "ProgressValue:UILabel.text"));
+        Assert.Equal(("0", "True"), (Play.Value(output, "SpawnController._progressBar.value"), Play.Value(output, "GameController.isWin")));
         int props = SpawnController.countPropBoss;
         Assert.InRange(props, 8, 10);
-        // Enemies' drops lie about too; tapping every prop picks the boss props up.
+        // Enemies' drops lie about too, before the boss props; the last boss prop wins the level
+        // and ends the tutorial's step 4.
         int all = Shell.Objects().Count(go => go.GetComponent<PropsDrop>() != null);
-        output = Then(Enumerable.Repeat("touch Prop", all).Concat(new[] { "get WinDialog.gameObject", "get StaticVariable.arrBossFirst" }).ToArray());
-        Assert.StartsWith("WinDialog (active)", V(output, "WinDialog.gameObject"));
-        Assert.Equal("[True, False, False]", V(output, "StaticVariable.arrBossFirst"));
+        output = Play.Then(Enumerable.Repeat("touch Prop", all - 1).Concat(new[] { "get WinDialog.gameObject", "touch Prop", "get WinDialog.gameObject",
+            "get TutController._tutIndex", "get StaticVariable.arrBossFirst" }).ToArray());
+        Assert.Equal(new[] { "(inactive)", "(active)" }, Play.Values(output, "WinDialog.gameObject").Select(w => w.Split(' ')[1]));
+        Assert.Equal(("5", "[True, False, False]"), (Play.Value(output, "TutController._tutIndex"), Play.Value(output, "StaticVariable.arrBossFirst")));
     }
 
     [Fact]
@@ -78,7 +68,7 @@ public class FlowTests
         string output = Run("seed 1", "set StaticVariable._levelUnlock 31", "set StaticVariable.selectedBoat 0,1,2", "set StaticVariable.levelBoat 100,100,100,0",
             "scene SelectMap", "click UIShopController.SelectLevel 150", "get StaticVariable._selectMap", "wait 15", "get GameController.endlessIns",
             "get StaticVariable._difficultMap", "wait 50", "get GameController.endlessIns", "get StaticVariable._difficultMap");
-        Assert.Equal("30", V(output, "StaticVariable._selectMap"));
+        Assert.Equal("30", Play.Value(output, "StaticVariable._selectMap"));
         int[] ins = Play.Values(output, "GameController.endlessIns").Select(int.Parse).ToArray();
         int[] difficulty = Play.Values(output, "StaticVariable._difficultMap").Select(int.Parse).ToArray();
         Assert.True(ins[0] > 10 && ins[1] > 51, string.Join(",", ins));
@@ -88,10 +78,10 @@ public class FlowTests
         output = Run("seed 1", "set StaticVariable._levelUnlock 31", "scene SelectMap", "click UIShopController.SelectLevel 150",
             "set UIController.goldInMap 25", "wait 12", "get RebornDialog.gameObject", "wait 11", "get LoseDialog.gameObject", "get StaticVariable.coin",
             "click LoseDialog.Home", "get StaticVariable.countWeapon");
-        Assert.StartsWith("RebornDialog (active)", V(output, "RebornDialog.gameObject"));
-        Assert.StartsWith("LoseDialog (active)", V(output, "LoseDialog.gameObject"));
+        Assert.StartsWith("RebornDialog (active)", Play.Value(output, "RebornDialog.gameObject"));
+        Assert.StartsWith("LoseDialog (active)", Play.Value(output, "LoseDialog.gameObject"));
         // Endless magazines take nothing from stock, and nothing goes back.
-        Assert.Equal(("6025", "[50, 0, 0, 0, 0, 0]"), (V(output, "StaticVariable.coin"), V(output, "StaticVariable.countWeapon")));
+        Assert.Equal(("6025", "[50, 0, 0, 0, 0, 0]"), (Play.Value(output, "StaticVariable.coin"), Play.Value(output, "StaticVariable.countWeapon")));
     }
 
     [Fact]

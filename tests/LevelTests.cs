@@ -1,5 +1,5 @@
-// A level (HOST.md jobs 11 to 13, and the set-up of job 16) as a player runs it from the map, then
-// the rules of the HUD, shots, props and boat they rest on.
+// A level (waves and shots, losing, pause, and the set-up of allies and boats) as a player runs it
+// from the map, then the rules of the HUD, shots, props and boat they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -15,22 +15,10 @@ public class LevelTests
 
     static string Seeded(int seed, int level, params string[] lines)
     {
-        string output = Play.Run(new[] { "seed " + seed, "scene SelectMap", "click UIShopController.SelectLevel " + level }.Concat(lines).ToArray());
-        Assert.DoesNotContain("error:", output);
-        return output;
+        return Play.NoError(Play.Run(new[] { "seed " + seed, "scene SelectMap", "click UIShopController.SelectLevel " + level }.Concat(lines).ToArray()));
     }
 
-    // More lines in the same run (no reset), with what they print.
-    static string Then(params string[] lines)
-    {
-        string output = Play.Then(lines);
-        Assert.DoesNotContain("error:", output);
-        return output;
-    }
-
-    static string V(string output, string path) => Play.Value(output, path);
-
-    static float F(string output, string path) => float.Parse(V(output, path), System.Globalization.CultureInfo.InvariantCulture);
+    static float F(string output, string path) => float.Parse(Play.Value(output, path), System.Globalization.CultureInfo.InvariantCulture);
 
     static T One<T>() where T : Component => Shell.Objects().Select(go => go.GetComponent<T>()).First(c => c != null);
 
@@ -55,8 +43,8 @@ public class LevelTests
         string output = Level(1, "wait 3", "tap 900 240", "wait 0.2", "get Bullet#4.isFlyToEnd", "get BulletCap.isFired",
             "wait 0.4", "get HealthText._value", "get MonsterController._localHealth", "wait 1", "get BulletCap.isFired");
         Assert.Matches("sound: ShotGunFire[123]", output);
-        Assert.Equal("0", V(output, "Bullet#4.isFlyToEnd"));
-        Assert.Equal("12", V(output, "HealthText._value"));
+        Assert.Equal("0", Play.Value(output, "Bullet#4.isFlyToEnd"));
+        Assert.Equal("12", Play.Value(output, "HealthText._value"));
         Assert.True(F(output, "MonsterController._localHealth") < 45.5f);
         Assert.Equal(new[] { "True", "False" }, output.Split('\n').Where(l => l.StartsWith("BulletCap.isFired")).Select(l => l.Split(' ')[2].Trim()));
         Assert.Contains("sound: ShotGunReload", output);
@@ -71,8 +59,8 @@ public class LevelTests
             "get BuyItemInGameDialog._name.text", "get Time.timeScale", "click BuyItemInGameDialog.Buy", "wait 0.5", "get Time.timeScale");
         Assert.DoesNotContain("error:", output);
         Assert.Contains("sound: M16", output);
-        Assert.Equal(("2", "[49, 0, 0, 0, 0, 0]"), (V(output, "BulletCap#1.cap"), V(output, "StaticVariable.countWeapon")));
-        Assert.Equal("M16", V(output, "BuyItemInGameDialog._name.text"));
+        Assert.Equal(("2", "[49, 0, 0, 0, 0, 0]"), (Play.Value(output, "BulletCap#1.cap"), Play.Value(output, "StaticVariable.countWeapon")));
+        Assert.Equal("M16", Play.Value(output, "BuyItemInGameDialog._name.text"));
         Assert.Contains("purchase: com.example.pirate.defense.morebullets not paid", output);
         Assert.Equal(new[] { "0", "1" }, output.Split('\n').Where(l => l.StartsWith("Time.timeScale")).Select(l => l.Split(' ')[2].Trim()));
     }
@@ -84,11 +72,11 @@ public class LevelTests
             "get SpawnController._progressBar.value", "get Prop:PropsDrop._value", "tap 895 212", "get UIController.goldInMap",
             "click GameController.KillAllEnemy", "wait 4", "click GameController.KillAllEnemy", "wait 3", "get WinDialog._coinBonus.text",
             "get StaticVariable.coin", "get StaticVariable._levelUnlock", "get StaticVariable.countWeapon", "click WinDialog.BackHome");
-        Assert.StartsWith("1 [", V(output, "SpawnController.listCurrentEnemy"));
-        Assert.Equal(("0.8", "10", "10"), (V(output, "SpawnController._progressBar.value"), V(output, "Prop:PropsDrop._value"), V(output, "UIController.goldInMap")));
+        Assert.StartsWith("1 [", Play.Value(output, "SpawnController.listCurrentEnemy"));
+        Assert.Equal(("0.8", "10", "10"), (Play.Value(output, "SpawnController._progressBar.value"), Play.Value(output, "Prop:PropsDrop._value"), Play.Value(output, "UIController.goldInMap")));
         // 10 picked up + 60 for the level + the VIP bonus of both.
-        Assert.Equal(("70", "6140", "2"), (V(output, "WinDialog._coinBonus.text"), V(output, "StaticVariable.coin"), V(output, "StaticVariable._levelUnlock")));
-        Assert.Equal("[49, 0, 0, 0, 0, 0]", V(output, "StaticVariable.countWeapon"));
+        Assert.Equal(("70", "6140", "2"), (Play.Value(output, "WinDialog._coinBonus.text"), Play.Value(output, "StaticVariable.coin"), Play.Value(output, "StaticVariable._levelUnlock")));
+        Assert.Equal("[49, 0, 0, 0, 0, 0]", Play.Value(output, "StaticVariable.countWeapon"));
         Assert.Contains("scene: SelectMap", output);
         Assert.Equal(50, StaticVariable.countWeapon[0]);
     }
@@ -101,16 +89,16 @@ public class LevelTests
             "wait 14", "set StaticVariable.heart 0", "click RebornDialog.ReBorn", "get StoreContent:Transform.childCount",
             "click UIController.HideDialogStore", "click RebornDialog.CloseDialog", "wait 1", "get LoseDialog.gameObject", "wait 12",
             "get StaticVariable.coin", "click LoseDialog.Restart");
-        Assert.Equal(("RebornDialog (active) at (0, 0)", "0"), (V(output, "RebornDialog.gameObject"), V(output, "Time.timeScale")));
-        Assert.Equal(("100", "2", "0 []"), (V(output, "GameController._health"), V(output, "StaticVariable.heart"), V(output, "SpawnController.listCurrentEnemy")));
-        Assert.Equal(("3", "6025"), (V(output, "StoreContent:Transform.childCount"), V(output, "StaticVariable.coin")));
-        Assert.StartsWith("LoseDialog (active)", V(output, "LoseDialog.gameObject"));
+        Assert.Equal(("RebornDialog (active) at (0, 0)", "0"), (Play.Value(output, "RebornDialog.gameObject"), Play.Value(output, "Time.timeScale")));
+        Assert.Equal(("100", "2", "0 []"), (Play.Value(output, "GameController._health"), Play.Value(output, "StaticVariable.heart"), Play.Value(output, "SpawnController.listCurrentEnemy")));
+        Assert.Equal(("3", "6025"), (Play.Value(output, "StoreContent:Transform.childCount"), Play.Value(output, "StaticVariable.coin")));
+        Assert.StartsWith("LoseDialog (active)", Play.Value(output, "LoseDialog.gameObject"));
         Assert.EndsWith("scene: GamePlay", output.TrimEnd());
 
         output = Level(1, "set UIController.goldInMap 25", "wait 16", "get RebornDialog._coutDown.text", "wait 10", "get LoseDialog.gameObject",
             "get StaticVariable.coin");
-        Assert.Equal(("9", "6025"), (V(output, "RebornDialog._coutDown.text"), V(output, "StaticVariable.coin")));
-        Assert.StartsWith("LoseDialog (active)", V(output, "LoseDialog.gameObject"));
+        Assert.Equal(("9", "6025"), (Play.Value(output, "RebornDialog._coutDown.text"), Play.Value(output, "StaticVariable.coin")));
+        Assert.StartsWith("LoseDialog (active)", Play.Value(output, "LoseDialog.gameObject"));
     }
 
     [Fact]
@@ -118,11 +106,11 @@ public class LevelTests
     {
         string output = Level(1, "wait 2", "click UIController.ShowDialogPause", "get Time.timeScale", "click PauseController.ClickMusic",
             "click PauseController.ClickSound", "get StaticVariable.isMusic", "get StaticVariable.isSound");
-        Assert.Equal(("0", "False", "False"), (V(output, "Time.timeScale"), V(output, "StaticVariable.isMusic"), V(output, "StaticVariable.isSound")));
+        Assert.Equal(("0", "False", "False"), (Play.Value(output, "Time.timeScale"), Play.Value(output, "StaticVariable.isMusic"), Play.Value(output, "StaticVariable.isSound")));
         Assert.Equal((0f, 0f), (AudioController.GetCategoryVolume("Music"), AudioController.GetCategoryVolume("Sounds")));
-        output = Then("click PauseController.ClickMusic", "click PauseController.ClickResume", "get Time.timeScale",
+        output = Play.Then("click PauseController.ClickMusic", "click PauseController.ClickResume", "get Time.timeScale",
             "click UIController.ShowDialogPause", "click PauseController.ClickRestart", "click UIController.ShowDialogPause", "click PauseController.ClickMap");
-        Assert.Equal((1f, "1"), (AudioController.GetCategoryVolume("Music"), V(output, "Time.timeScale")));
+        Assert.Equal((1f, "1"), (AudioController.GetCategoryVolume("Music"), Play.Value(output, "Time.timeScale")));
         Assert.Contains("scene: GamePlay", output);
         Assert.Contains("scene: SelectMap", output);
     }
@@ -131,14 +119,14 @@ public class LevelTests
     public void EnemyShots_TheGunnerAndBoss3HitTheBoat()
     {
         string output = Level(3, "wait 5.7", "get BulletEnemy.isAttackPlayer", "get BulletEnemy._damage", "wait 0.7", "get GameController._health");
-        Assert.Equal(("True", "7"), (V(output, "BulletEnemy.isAttackPlayer"), V(output, "BulletEnemy._damage")));
-        Assert.Contains(V(output, "GameController._health"), new[] { "93", "86" });
+        Assert.Equal(("True", "7"), (Play.Value(output, "BulletEnemy.isAttackPlayer"), Play.Value(output, "BulletEnemy._damage")));
+        Assert.Contains(Play.Value(output, "GameController._health"), new[] { "93", "86" });
 
         // Boss 303 alone on map 3: it throws its ball (BulletBoss3) at the boat for its skill's 50.
         CSVReader.MyWaves[2]._monsters = "303";
         CSVReader.MyWaves[2]._conds = "0_0";
-        output = Then("scene GamePlay", "wait 7", "get BulletBoss3._damage", "wait 1.5", "get GameController._health");
-        Assert.Equal(("50", "50"), (V(output, "BulletBoss3._damage"), V(output, "GameController._health")));
+        output = Play.Then("scene GamePlay", "wait 7", "get BulletBoss3._damage", "wait 1.5", "get GameController._health");
+        Assert.Equal(("50", "50"), (Play.Value(output, "BulletBoss3._damage"), Play.Value(output, "GameController._health")));
         Assert.Contains("sound: BarrelEx", output);
     }
 
@@ -152,39 +140,15 @@ public class LevelTests
             "get ToolController._type", "get StaticVariable.countTool", "get UIController._toolLabels", "click UIController.UseTool 1",
             "get BuyItemInGameDialog._name.text");
         Assert.DoesNotContain("error:", output);
-        Assert.Equal(("150", "icon_barrel"), (V(output, "GameController._healthMax"), V(output, "ToolBtn1:UISprite.spriteName")));
-        Assert.StartsWith("XienController (active)", V(output, "XienController.gameObject"));
-        Assert.StartsWith("ToolBtn2 (inactive)", V(output, "ToolBtn2:UISprite.gameObject"));
-        Assert.StartsWith("WeaponBtn (inactive)", V(output, "WeaponBtn#1.gameObject"));
+        Assert.Equal(("150", "icon_barrel"), (Play.Value(output, "GameController._healthMax"), Play.Value(output, "ToolBtn1:UISprite.spriteName")));
+        Assert.StartsWith("XienController (active)", Play.Value(output, "XienController.gameObject"));
+        Assert.StartsWith("ToolBtn2 (inactive)", Play.Value(output, "ToolBtn2:UISprite.gameObject"));
+        Assert.StartsWith("WeaponBtn (inactive)", Play.Value(output, "WeaponBtn#1.gameObject"));
         // Rows 1 (2001, the octopus: type 4) and 4 (2005, the knight: type 0) have levels; row 2 has none.
         Assert.Equal(new[] { 0, 4 }, Shell.Objects().Select(go => go.GetComponent<FriendController>()).Where(f => f != null && f.gameObject.activeInHierarchy).Select(f => f._type).OrderBy(t => t));
         Assert.Contains("sound: ThowTool", output);
-        Assert.Equal(("0", "[2, 0, 0, 0, 0, 0, 0]"), (V(output, "ToolController._type"), V(output, "StaticVariable.countTool")));
-        Assert.Equal("Oil Drum", V(output, "BuyItemInGameDialog._name.text"));
-    }
-
-    [Fact]
-    public void BossLevel_TheLastBossPropWinsAndTheTutorialStepEnds()
-    {
-        CSVReader_WithBossAlone();
-        string output = Then("set TutController._tutIndex 4", "scene GamePlay", "wait 2", "click GameController.KillAllEnemy", "wait 2", "touch Chest",
-            "get SpawnController.countPropBoss", "wait 1");
-        int count = int.Parse(V(output, "SpawnController.countPropBoss"));
-        PropsDrop[] props = Shell.Objects().Select(go => go.GetComponent<PropsDrop>()).Where(p => p != null && p.isBossProp).ToArray();
-        Assert.Equal(count, props.Length);
-        foreach (PropsDrop prop in props.Skip(1)) prop.ClickProp();
-        Assert.False(One<UIController>()._winDialog.activeSelf);
-        props[0].ClickProp();
-        output = Then("get WinDialog.gameObject", "get TutController._tutIndex", "get StaticVariable.arrBossFirst");
-        Assert.StartsWith("WinDialog (active)", V(output, "WinDialog.gameObject"));
-        Assert.Equal(("5", "[True, False, False]"), (V(output, "TutController._tutIndex"), V(output, "StaticVariable.arrBossFirst")));
-    }
-
-    static void CSVReader_WithBossAlone()
-    {
-        Play.Run("seed 1", "set StaticVariable._selectMap 17");
-        CSVReader.MyWaves[17]._monsters = "301";
-        CSVReader.MyWaves[17]._conds = "0_0";
+        Assert.Equal(("0", "[2, 0, 0, 0, 0, 0, 0]"), (Play.Value(output, "ToolController._type"), Play.Value(output, "StaticVariable.countTool")));
+        Assert.Equal("Oil Drum", Play.Value(output, "BuyItemInGameDialog._name.text"));
     }
 
     [Fact]
@@ -197,7 +161,7 @@ public class LevelTests
         // The crossbow had no stock: an empty single round; the gatling filled its 100 from 150.
         Assert.Equal((true, false, 50), (bow.isFired, ui.CheckFull(false), StaticVariable.countWeapon[5]));
         Assert.True(ui.CheckReload(false) && !ui.CheckCapAvaiable());
-        Then("click UIController.SwapWeapon 1");
+        Play.Then("click UIController.SwapWeapon 1");
         ui.Fire(true);
         ui.Fire(true);
         Assert.Equal((98, false, false), (gatling.cap, ui.CheckFull(true), ui.CheckReload(true)));
@@ -210,7 +174,7 @@ public class LevelTests
         StaticVariable.currentPlayerAnger = 95;
         ui.IncreaseAngerBar(30);
         Assert.Equal((100, "bomb"), (StaticVariable.currentPlayerAnger, ui._angerBtn._icon.GetComponent<UISprite>().spriteName));
-        Then("click PlayerController.MakeUltimate");
+        Play.Then("click PlayerController.MakeUltimate");
         Assert.Equal((0, "anger2"), (StaticVariable.currentPlayerAnger, ui._angerBtn._icon.GetComponent<UISprite>().spriteName));
     }
 

@@ -58,7 +58,14 @@ public static class Play
         return output.ToString();
     }
 
-    // More lines in the same run (no reset), with what they print.
+    // The output, once it is seen to hold no error.
+    public static string NoError(string output)
+    {
+        Assert.DoesNotContain("error:", output);
+        return output;
+    }
+
+    // More lines in the same run (no reset), with what they print; none may fail.
     public static string Then(params string[] lines)
     {
         TextWriter console = Console.Out;
@@ -72,7 +79,7 @@ public static class Play
         {
             Console.SetOut(console);
         }
-        return output.ToString();
+        return NoError(output.ToString());
     }
 
     // Every value a `get` of the path printed, in order.

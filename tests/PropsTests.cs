@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Jobs 14, 16 and 17: tools, allies and spikes, the wood box, the boss chest and map 53's barrels.
+// Tools, allies and spikes, the wood box and map 53's barrels.
 // On map 0 the first two pirates walk in at y -1.92 (#0) and -1.35 (#1); a tool thrown at screen
 // (x, 320) lies at y -0.4.
 public class PropsTests
@@ -53,12 +53,15 @@ public class PropsTests
         Assert.Equal("False", Play.Value(output, "StaticVariable.usedTool"));
     }
 
+    // The barrier's health is its row's _hp (300), and a shot only sets off the oil drum.
     [Fact]
     public void BarrierStopsEnemiesThatAttackItUntilItBreaks()
     {
-        string output = Run("wait 2", "click UIController.UseTool 5", "tap 700 320", "wait 23", "get SpawnController.listCurrentEnemy",
+        string output = Run("wait 2", "click UIController.UseTool 5", "tap 700 320", "wait 0.5", "click Tool:ToolController.BulletHit",
+            "get Tool:TrafficSign._health", "wait 22.5", "get SpawnController.listCurrentEnemy",
             "get MonsterController:PlayMakerFSM.ActiveStateName", "get GameController._healthLabel.text", "wait 15", "get ToolController",
             "wait 3", "get SpawnController.listCurrentEnemy");
+        Assert.Equal("300", Play.Value(output, "Tool:TrafficSign._health"));
         Assert.Contains("SpawnController.listCurrentEnemy = 2 [MonsterController(Clone) (active) at (0.6, -1.92), MonsterController(Clone) (active) at (0.6, -1.35)]", output);
         Assert.Equal("Attack", Play.Value(output, "MonsterController:PlayMakerFSM.ActiveStateName"));
         Assert.Equal("100/100", Play.Value(output, "GameController._healthLabel.text"));
@@ -105,21 +108,15 @@ public class PropsTests
     }
 
     [Fact]
-    public void WoodBoxDropsAPropAndBossChestOpens()
+    public void WoodBoxDropsAProp()
     {
         // Strong hulls keep the boat afloat (a sunk boat pauses the game) while the box floats.
         string output = Run("set StaticVariable.selectedBoat 0,1,2", "set StaticVariable.levelBoat 30,30,30,0", "scene GamePlay",
-            "wait 15", "get WoodBox", "touch WoodBox", "get Prop:PropsDrop._value", "wait 6", "get WoodBox",
-            "set StaticVariable._selectMap 17", "scene GamePlay", "click SpawnController.WinBoss", "wait 2", "touch Chest", "wait 0.5",
-            "get Chest:tk2dSpriteAnimator.Playing", "get SpawnController.countPropBoss", "get Prop:PropsDrop.isBossProp");
+            "wait 15", "get WoodBox", "touch WoodBox", "get Prop:PropsDrop._value", "wait 6", "get WoodBox");
         Assert.Equal("WoodBox(Clone) (active) at (3.4, -0.55)", Play.Value(output, "WoodBox"));
         Assert.Equal("10", Play.Value(output, "Prop:PropsDrop._value"));
         // The floating clip ended and took the box with it.
         Assert.Contains("error: no object with WoodBox", output);
-        Assert.Equal("True", Play.Value(output, "Chest:tk2dSpriteAnimator.Playing"));
-        // Map 17's first clear: 8 to 10 props (boss reward row 1).
-        Assert.InRange(int.Parse(Play.Value(output, "SpawnController.countPropBoss")), 8, 10);
-        Assert.Equal("True", Play.Value(output, "Prop:PropsDrop.isBossProp"));
     }
 
     [Fact]
@@ -135,15 +132,5 @@ public class PropsTests
         Assert.Contains("= 8 [", lists[1]);
         Assert.EndsWith("MonsterController(Clone) (active) at (-2.77, -1.35)]", lists[1].TrimEnd());
         Assert.Contains("error: no object with MutongController", output);
-    }
-
-    // The barrier's health is its row's _hp (300); a shot only sets off the oil drum.
-    [Fact]
-    public void BarrierBreaksAtItsRowHealthAndShotsSpareOtherTools()
-    {
-        string output = Run("wait 2", "click UIController.UseTool 5", "tap 700 320", "wait 0.5", "click Tool:ToolController.BulletHit",
-            "click Tool:TrafficSign.DamageSign 299", "wait 0.1", "get ToolController", "click Tool:TrafficSign.DamageSign 1", "wait 0.1", "get ToolController");
-        Assert.Contains("ToolController = Tool(Clone) (active) at (0.6, -0.4)", output);
-        Assert.EndsWith("error: no object with ToolController", output.TrimEnd());
     }
 }

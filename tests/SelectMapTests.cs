@@ -1,5 +1,5 @@
-// The map and shop screen (HOST.md jobs 3 to 10) as a player runs it, then the rules, purchases
-// and mended slips they rest on.
+// The map and shop screen (map, shop, heroes, store, gifts, slot machine, video ads, witch) as a
+// player runs it, then the rules, purchases and mended slips they rest on.
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -10,12 +10,8 @@ public class SelectMapTests
     // A run that opens the map, lets its Start run and then plays the lines; none may fail.
     static string Map(params string[] lines)
     {
-        string output = Play.Run(new[] { "scene SelectMap", "wait 0.1" }.Concat(lines).ToArray());
-        Assert.DoesNotContain("error:", output);
-        return output;
+        return Play.NoError(Play.Run(new[] { "scene SelectMap", "wait 0.1" }.Concat(lines).ToArray()));
     }
-
-    static string V(string output, string path) => Play.Value(output, path);
 
     static T[] Live<T>() where T : Component => Shell.Objects().Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
 
@@ -24,17 +20,17 @@ public class SelectMapTests
     {
         string output = Play.Run("scene SelectMap", "wait 0.1", "get Level1:UIButton.enabled", "get Level2:UIButton.enabled",
             "click UIShopController.SelectLevel 150", "click UIShopController.SelectLevel 3", "get StaticVariable._selectMap");
-        Assert.Equal(("True", "False"), (V(output, "Level1:UIButton.enabled"), V(output, "Level2:UIButton.enabled")));
+        Assert.Equal(("True", "False"), (Play.Value(output, "Level1:UIButton.enabled"), Play.Value(output, "Level2:UIButton.enabled")));
         Assert.Contains("message: Warring | Pass level 30 to unlock Endless mode", output);
         Assert.Contains("scene: LoadGamePlay\nscene: GamePlay", output.Replace("\r", ""));
-        Assert.Equal("2", V(output, "StaticVariable._selectMap"));
+        Assert.Equal("2", Play.Value(output, "StaticVariable._selectMap"));
 
         output = Play.Run("set StaticVariable._levelUnlock 31", "set StaticVariable.arrBossFirst true,false,false", "scene SelectMap", "wait 0.1",
             "get Level18:LevelSelect._bossKilled", "get Level36:LevelSelect._bossKilled", "click UIShopController.SelectLevel 150",
             "get StaticVariable._selectMap", "get GameController.isEndless");
-        Assert.StartsWith("BossKilled (active)", V(output, "Level18:LevelSelect._bossKilled"));
-        Assert.StartsWith("BossKilled (inactive)", V(output, "Level36:LevelSelect._bossKilled"));
-        Assert.Equal(("30", "True"), (V(output, "StaticVariable._selectMap"), V(output, "GameController.isEndless")));
+        Assert.StartsWith("BossKilled (active)", Play.Value(output, "Level18:LevelSelect._bossKilled"));
+        Assert.StartsWith("BossKilled (inactive)", Play.Value(output, "Level36:LevelSelect._bossKilled"));
+        Assert.Equal(("30", "True"), (Play.Value(output, "StaticVariable._selectMap"), Play.Value(output, "GameController.isEndless")));
     }
 
     [Fact]
@@ -49,12 +45,12 @@ public class SelectMapTests
             "click UIShopController.ChoiceTab 3", "get UIShopController.arrItem", "click UIShopController.ChoiceTab 4", "get PanelVip:Transform.gameObject",
             "click UIShopController.ChoiceTab 5", "get PanelHero:Transform.gameObject");
         Assert.Equal(new[] { "6", "7", "6", "4" }, Play.Values(output, "UIShopController.arrItem").Select(v => v.Split(' ')[0]));
-        Assert.Equal("5400", V(output, "StaticVariable.coin"));
+        Assert.Equal("5400", Play.Value(output, "StaticVariable.coin"));
         Assert.Equal(new[] { "[1, 2, 0, 0, 0, 0]", "[1, 2, 0, 0, 0, 0]" }, Play.Values(output, "StaticVariable.levelWeapon"));
-        Assert.StartsWith("StoreDialog (active)", V(output, "StoreDialog:Transform.gameObject"));
+        Assert.StartsWith("StoreDialog (active)", Play.Value(output, "StoreDialog:Transform.gameObject"));
         Assert.Equal(new[] { "[0, 1]", "[0]" }, Play.Values(output, "StaticVariable.selectedWeapon"));
-        Assert.Equal(("handgun_2", "Equiped", "M16"), (V(output, "WeaponIcon1:UISprite.spriteName"), V(output, "ItemTabShop#1._equipLabel.text"), V(output, "DialogInfor._name.text")));
-        Assert.True(V(output, "PanelVip:Transform.gameObject").Contains("(active)") && V(output, "PanelHero:Transform.gameObject").Contains("(active)"));
+        Assert.Equal(("handgun_2", "Equiped", "M16"), (Play.Value(output, "WeaponIcon1:UISprite.spriteName"), Play.Value(output, "ItemTabShop#1._equipLabel.text"), Play.Value(output, "DialogInfor._name.text")));
+        Assert.True(Play.Value(output, "PanelVip:Transform.gameObject").Contains("(active)") && Play.Value(output, "PanelHero:Transform.gameObject").Contains("(active)"));
     }
 
     [Fact]
@@ -66,7 +62,7 @@ public class SelectMapTests
             "get CharShop#0._txtBtn.text", "get CharShop#1._txtBtn.text");
         Assert.Contains("purchase: com.welritec.pirate.defense.women not paid", output);
         Assert.Equal(new[] { "[2, 0, 0]", "[1, 2, 0]" }, Play.Values(output, "StaticVariable.choiceChar"));
-        Assert.Equal(("Equip", "Equiped"), (V(output, "CharShop#0._txtBtn.text"), V(output, "CharShop#1._txtBtn.text")));
+        Assert.Equal(("Equip", "Equiped"), (Play.Value(output, "CharShop#0._txtBtn.text"), Play.Value(output, "CharShop#1._txtBtn.text")));
     }
 
     [Fact]
@@ -76,18 +72,18 @@ public class SelectMapTests
             "get ItemStore#3._value.text", "get ItemStore#3._price.text", "click ItemStore#0.Buy",
             "get StaticVariable.coin", "click UIShopController.BuyProp 4", "get StaticVariable.coin", "get StaticVariable.heart",
             "get StaticVariable.countTool", "click UIShopController.BuyProp 1", "click UIShopController.BuyProp 2", "click UIShopController.BuyProp 3");
-        Assert.Equal("4", V(output, "UIShopController._posContent.childCount"));
-        Assert.Equal(("120000", "9.99"), (V(output, "ItemStore#3._value.text"), V(output, "ItemStore#3._price.text")));
+        Assert.Equal("4", Play.Value(output, "UIShopController._posContent.childCount"));
+        Assert.Equal(("120000", "9.99"), (Play.Value(output, "ItemStore#3._value.text"), Play.Value(output, "ItemStore#3._price.text")));
         Assert.Contains("purchase: com.ffs.pirate.defense.8000coins not paid", output);
         Assert.Equal(new[] { "6000", "9000" }, Play.Values(output, "StaticVariable.coin"));
-        Assert.Equal(("5", "[8, 0, 0, 0, 0, 0, 0]"), (V(output, "StaticVariable.heart"), V(output, "StaticVariable.countTool")));
+        Assert.Equal(("5", "[8, 0, 0, 0, 0, 0, 0]"), (Play.Value(output, "StaticVariable.heart"), Play.Value(output, "StaticVariable.countTool")));
         foreach (string days in new[] { "1", "7", "30" })
             Assert.Contains("purchase: com.welritec.pirate.defense." + days + "vip not paid", output);
 
         // A click is a button's: the store's private answer is out of its reach.
         output = Play.Run("scene SelectMap", "click InAppController.OnPurchase com.ffs.pirate.defense.8000coins true", "get StaticVariable.coin");
         Assert.Contains("error: unknown method InAppController.OnPurchase", output);
-        Assert.Equal("6000", V(output, "StaticVariable.coin"));
+        Assert.Equal("6000", Play.Value(output, "StaticVariable.coin"));
     }
 
     [Fact]
@@ -95,7 +91,7 @@ public class SelectMapTests
     {
         string output = Map("click UIShopController.BuyFirstGift", "click FirstPurchaseDialog.GetFirstPurchase", "get StaticVariable.coin", "get StaticVariable.isGetFirtPurchase");
         Assert.Contains("message: Error | Please make first purchase!", output);
-        Assert.Equal(("6000", "False"), (V(output, "StaticVariable.coin"), V(output, "StaticVariable.isGetFirtPurchase")));
+        Assert.Equal(("6000", "False"), (Play.Value(output, "StaticVariable.coin"), Play.Value(output, "StaticVariable.isGetFirtPurchase")));
     }
 
     [Fact]
@@ -105,8 +101,8 @@ public class SelectMapTests
         string[] paths = { "coin", "countTool", "heart", "choiceChar", "levelFriendly", "dayVip" };
         string output = Map(codes.SelectMany(c => new[] { "open GiftcodeDialog", "wait 0.1", "set GiftcodeDialog._labelInput.text " + c, "click GiftcodeDialog.AcceptGiftCode" })
             .Concat(paths.Select(p => "get StaticVariable." + p)).Append("get PanelGift(Clone):Transform.childCount").ToArray());
-        Assert.Equal(new[] { "9500", "[8, 5, 0, 0, 0, 0, 0]", "8", "[1, 1, 2]", "[1, 1, 1, 1, 1, 0]", "7" }, paths.Select(p => V(output, "StaticVariable." + p)));
-        Assert.Equal("2", V(output, "PanelGift(Clone):Transform.childCount"));
+        Assert.Equal(new[] { "9500", "[8, 5, 0, 0, 0, 0, 0]", "8", "[1, 1, 2]", "[1, 1, 1, 1, 1, 0]", "7" }, paths.Select(p => Play.Value(output, "StaticVariable." + p)));
+        Assert.Equal("2", Play.Value(output, "PanelGift(Clone):Transform.childCount"));
         Assert.Contains("message: Opps! | This code is already used", output);
         Assert.Contains("message: Opps! | This is not a valid code", output);
         Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("message:")));
@@ -134,7 +130,7 @@ public class SelectMapTests
         Assert.Contains("sound: Slot", output);
 
         output = Map("set StaticVariable.coin 999", "click UIShopController.ShowSlotMachine", "click SlotMachineController.Slot", "get StoreDialog:Transform.gameObject");
-        Assert.StartsWith("StoreDialog (active)", V(output, "StoreDialog:Transform.gameObject"));
+        Assert.StartsWith("StoreDialog (active)", Play.Value(output, "StoreDialog:Transform.gameObject"));
     }
 
     [Fact]
@@ -143,7 +139,7 @@ public class SelectMapTests
         string output = Map("seed 1", "click UIShopController.ShowDialogAds", "click DialogVideoAds.Accept", "get StaticVariable.coin",
             "click UIShopController.ShowDialogAds", "get DialogVideoAds._icon.spriteName", "get DialogVideoAds._count.text", "click DialogVideoAds.Accept", "get StaticVariable.coin");
         Assert.Contains("message: Failed | Failed to connect. Please check your Internet connection", output);
-        Assert.Equal(("coin_2", "1000"), (V(output, "DialogVideoAds._icon.spriteName"), V(output, "DialogVideoAds._count.text")));
+        Assert.Equal(("coin_2", "1000"), (Play.Value(output, "DialogVideoAds._icon.spriteName"), Play.Value(output, "DialogVideoAds._count.text")));
         Assert.Contains("ad: rewarded video\nmessage: Congratulations | The Gift has been received successfully.!", output.Replace("\r", ""));
         Assert.Equal(new[] { "6000", "7000" }, Play.Values(output, "StaticVariable.coin"));
     }
@@ -198,11 +194,11 @@ public class SelectMapTests
             "get StaticVariable.levelFriendly", "get StaticVariable.coin");
         // The crossbow unlocks for its unlock coins; weapon 2 at its max level stays.
         Assert.Equal(new[] { "3000", "0" }, Play.Values(output, "StaticVariable.coin"));
-        Assert.Equal("[1, 1, 10, 1, 0, 0]", V(output, "StaticVariable.levelWeapon"));
+        Assert.Equal("[1, 1, 10, 1, 0, 0]", Play.Value(output, "StaticVariable.levelWeapon"));
         // Weapon 0 is always carried, weapon 4 is locked, and three slots take no fourth.
-        Assert.Equal("[0, 1, 2]", V(output, "StaticVariable.selectedWeapon"));
+        Assert.Equal("[0, 1, 2]", Play.Value(output, "StaticVariable.selectedWeapon"));
         // The witch is sold only in the store: no coin unlock, so no store for coins either.
-        Assert.Equal("[1, 0, 0, 0, 0, 0]", V(output, "StaticVariable.levelFriendly"));
+        Assert.Equal("[1, 0, 0, 0, 0, 0]", Play.Value(output, "StaticVariable.levelFriendly"));
         Assert.DoesNotContain("sound: OpenStore", output);
     }
 
@@ -214,7 +210,7 @@ public class SelectMapTests
             "get TutController._hand", "get TabTool:Transform.gameObject");
         Assert.Equal(new[] { "9", "9", "10" }, Play.Values(output, "TutController._tutIndex"));
         // The pointer moves on to the next step's target, the tools tab.
-        Assert.Equal(V(output, "TabTool:Transform.gameObject").Replace("TabTool", "Hand"), V(output, "TutController._hand"));
+        Assert.Equal(Play.Value(output, "TabTool:Transform.gameObject").Replace("TabTool", "Hand"), Play.Value(output, "TutController._hand"));
     }
 
     [Fact]
@@ -234,13 +230,13 @@ public class SelectMapTests
         // Only the last tool owned: its icon shows, where the six-icon list threw.
         string output = Map("set StaticVariable.levelTool 0,0,0,0,0,0,1", "seed 6", "click UIShopController.ShowDialogAds", "click DialogVideoAds.Accept",
             "click UIShopController.ShowDialogAds", "get DialogVideoAds._icon.spriteName", "click DialogVideoAds.Accept", "get StaticVariable.countTool");
-        Assert.Equal("icon_yun", V(output, "DialogVideoAds._icon.spriteName"));
-        Assert.Equal("[3, 0, 0, 0, 0, 0, 5]", V(output, "StaticVariable.countTool"));
+        Assert.Equal("icon_yun", Play.Value(output, "DialogVideoAds._icon.spriteName"));
+        Assert.Equal("[3, 0, 0, 0, 0, 0, 5]", Play.Value(output, "StaticVariable.countTool"));
 
         // Only weapon 0 owned, as for a new player: its ammo is offered, where the empty list threw.
         output = Map("seed 3", "click UIShopController.ShowDialogAds", "click DialogVideoAds.Accept",
             "click UIShopController.ShowDialogAds", "get DialogVideoAds._icon.spriteName", "get DialogVideoAds._count.text", "click DialogVideoAds.Accept", "get StaticVariable.countWeapon");
-        Assert.Equal("handgun_1", V(output, "DialogVideoAds._icon.spriteName"));
-        Assert.Equal("[" + (50 + int.Parse(V(output, "DialogVideoAds._count.text"))) + ", 0, 0, 0, 0, 0]", V(output, "StaticVariable.countWeapon"));
+        Assert.Equal("handgun_1", Play.Value(output, "DialogVideoAds._icon.spriteName"));
+        Assert.Equal("[" + (50 + int.Parse(Play.Value(output, "DialogVideoAds._count.text"))) + ", 0, 0, 0, 0, 0]", Play.Value(output, "StaticVariable.countWeapon"));
     }
 }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 and 2: the tables load and earned unlocks are granted; the comic plays once.
+// Start-up and comic: the tables load and earned unlocks are granted; the comic plays once.
 public class StartTests
 {
     [Fact]

@@ -9,7 +9,7 @@ public static class AudioController
     public static AudioObject Play(string audioID)
     {
         System.Console.WriteLine("sound: " + audioID);
-        return new AudioObject { audioID = audioID };
+        return new AudioObject();
     }
 
     // The music plays until StopAll (or other music replaces it).
@@ -17,7 +17,7 @@ public static class AudioController
     {
         System.Console.WriteLine("sound: " + audioID);
         _music = audioID;
-        return new AudioObject { audioID = audioID };
+        return new AudioObject();
     }
 
     public static bool IsPlaying(string audioID)

@@ -1,6 +1,5 @@
-// Stand-in for a PlayMaker FSM graph (HutongGames.PlayMaker), which is prefab data: states with enter and per-frame actions, event transitions and variable defaults, built by the host.
+// Stand-in for a PlayMaker FSM graph (HutongGames.PlayMaker), which is prefab data: states with enter and per-frame actions, event transitions and float defaults, built by the host.
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
@@ -24,9 +23,7 @@ namespace HutongGames.PlayMaker
         public string startState;
         public List<FsmState> states = new List<FsmState>();
         public List<FsmTransition> transitions = new List<FsmTransition>();
-        public Dictionary<string, Vector3> vector3s = new Dictionary<string, Vector3>();
         public Dictionary<string, float> floats = new Dictionary<string, float>();
-        public Dictionary<string, GameObject> gameObjects = new Dictionary<string, GameObject>();
 
         // Adds a state; the first one added is the start state unless startState is set.
         public FsmGraph State(string name, System.Action<PlayMakerFSM> onEnter = null, System.Action<PlayMakerFSM> onUpdate = null)
@@ -44,21 +41,9 @@ namespace HutongGames.PlayMaker
             return this;
         }
 
-        public FsmGraph AddVector3(string name, Vector3 value)
-        {
-            vector3s[name] = value;
-            return this;
-        }
-
         public FsmGraph AddFloat(string name, float value)
         {
             floats[name] = value;
-            return this;
-        }
-
-        public FsmGraph AddGameObject(string name, GameObject value)
-        {
-            gameObjects[name] = value;
             return this;
         }
 

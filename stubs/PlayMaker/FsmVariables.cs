@@ -6,24 +6,21 @@ namespace HutongGames.PlayMaker
 {
     public class FsmVector3
     {
-        public string Name;
         public Vector3 Value;
     }
 
     public class FsmFloat
     {
-        public string Name;
         public float Value;
     }
 
     public class FsmGameObject
     {
-        public string Name;
         public GameObject Value;
     }
 
-    // One FSM instance's variables, starting from the graph's defaults; a name the graph does
-    // not declare is made on first use with the type's default value.
+    // One FSM instance's variables, floats starting from the graph's defaults; a name the graph
+    // does not declare is made on first use with the type's default value.
     public class FsmVariables
     {
         readonly FsmGraph _graph;
@@ -39,12 +36,7 @@ namespace HutongGames.PlayMaker
         public FsmVector3 GetFsmVector3(string name)
         {
             FsmVector3 v;
-            if (!_vector3s.TryGetValue(name, out v))
-            {
-                Vector3 value;
-                if (_graph == null || !_graph.vector3s.TryGetValue(name, out value)) value = Vector3.zero;
-                v = _vector3s[name] = new FsmVector3 { Name = name, Value = value };
-            }
+            if (!_vector3s.TryGetValue(name, out v)) v = _vector3s[name] = new FsmVector3();
             return v;
         }
 
@@ -55,7 +47,7 @@ namespace HutongGames.PlayMaker
             {
                 float value;
                 if (_graph == null || !_graph.floats.TryGetValue(name, out value)) value = 0;
-                v = _floats[name] = new FsmFloat { Name = name, Value = value };
+                v = _floats[name] = new FsmFloat { Value = value };
             }
             return v;
         }
@@ -63,12 +55,7 @@ namespace HutongGames.PlayMaker
         public FsmGameObject FindFsmGameObject(string name)
         {
             FsmGameObject v;
-            if (!_gameObjects.TryGetValue(name, out v))
-            {
-                GameObject value;
-                if (_graph == null || !_graph.gameObjects.TryGetValue(name, out value)) value = null;
-                v = _gameObjects[name] = new FsmGameObject { Name = name, Value = value };
-            }
+            if (!_gameObjects.TryGetValue(name, out v)) v = _gameObjects[name] = new FsmGameObject();
             return v;
         }
     }

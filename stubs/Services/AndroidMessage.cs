@@ -1,12 +1,9 @@
 // Stand-in for the Android Native plug-in's AndroidMessage: a message box, printed as `message: TITLE | TEXT`.
 public class AndroidMessage
 {
-    public string title;
-    public string message;
-
     public static AndroidMessage Create(string title, string message)
     {
         System.Console.WriteLine("message: " + title + " | " + message);
-        return new AndroidMessage { title = title, message = message };
+        return new AndroidMessage();
     }
 }

@@ -64,7 +64,7 @@ namespace Spine
                 {
                     if (e.time <= _lastEventTime || e.time > end + Epsilon) continue;
                     _lastEventTime = e.time;
-                    if (Event != null) Event(this, _track, new Spine.Event(e.name, e.time));
+                    if (Event != null) Event(this, _track, new Spine.Event(e.name));
                     if (_version != version) return;
                 }
                 _lastEventTime = System.Math.Max(_lastEventTime, end);
@@ -94,12 +94,10 @@ namespace Spine
     public class Event
     {
         public string Name;
-        public float Time;
 
-        public Event(string name, float time)
+        public Event(string name)
         {
             Name = name;
-            Time = time;
         }
 
         public override string ToString()

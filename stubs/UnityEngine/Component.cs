@@ -21,8 +21,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 
-        public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-
         public bool CompareTag(string tag) { return _gameObject.CompareTag(tag); }
 
         public void SendMessage(string methodName, object value = null) { _gameObject.SendMessage(methodName, value); }

@@ -76,18 +76,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            if (found != null) return found;
-            foreach (Transform child in transform.children)
-            {
-                found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
         public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SendMessage(string methodName, object value = null)
@@ -103,15 +91,6 @@ namespace UnityEngine
             foreach (GameObject go in Host.All())
             {
                 if (go.tag == tag && go.activeInHierarchy) return go;
-            }
-            return null;
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Host.All())
-            {
-                if (go.name == name && go.activeInHierarchy) return go;
             }
             return null;
         }

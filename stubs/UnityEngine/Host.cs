@@ -313,10 +313,8 @@ namespace UnityEngine
         {
             float scaled = dt * Time.timeScale;
             frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = scaled;
             Time.time += scaled;
-            Time.unscaledTime += dt;
             Time.timeSinceLevelLoad += scaled;
             StartPending();
             MonoBehaviour[] list = behaviours.ToArray();
@@ -386,7 +384,7 @@ namespace UnityEngine
             touching.Clear();
             pendingScene = null;
             Time.timeScale = 1;
-            Time.time = Time.unscaledTime = Time.timeSinceLevelLoad = 0;
+            Time.time = Time.timeSinceLevelLoad = 0;
             DG.Tweening.DOTween.Clear();
             AudioController.Reset();
             Advertisements.Advertisement.Reset();

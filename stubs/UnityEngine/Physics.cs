@@ -20,7 +20,6 @@ namespace UnityEngine
     {
         public Vector2 offset;
         public Vector2 size = Vector2.zero;
-        public bool isTrigger;
 
         internal Vector2 Min { get { Vector2 c = (Vector2)transform.position + offset; return new Vector2(c.x - size.x / 2, c.y - size.y / 2); } }
         internal Vector2 Max { get { Vector2 c = (Vector2)transform.position + offset; return new Vector2(c.x + size.x / 2, c.y + size.y / 2); } }

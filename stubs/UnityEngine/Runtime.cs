@@ -7,10 +7,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
     }
 
@@ -39,11 +37,6 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             return new Vector3(p.x / 1280f * 12.8f - 6.4f, p.y / 720f * 7.2f - 3.6f, p.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            return new Vector3((p.x + 6.4f) / 12.8f * 1280f, (p.y + 3.6f) / 7.2f * 720f, p.z);
         }
     }
 
