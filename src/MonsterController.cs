@@ -193,11 +193,13 @@ public class MonsterController : Monsters {
 			snow.transform.localPosition = new Vector3 (0, 1.3f, 0);
 			GetComponent<SkeletonAnimation> ().timeScale = 0.5f;
 			// Speed and animation run at half rate. The end of the slow doubles the current value
-			// instead of resetting it to _speed.
+			// back, unless a stun or the bird's roaming has already restored it to _speed.
 			_speedMove.Value /= 2.0f;
 			isSnow = true;
 			yield return new WaitForSeconds (_timeSlow);
-			_speedMove.Value *= 2.0f;
+			if (_speedMove.Value != _speed) {
+				_speedMove.Value *= 2.0f;
+			}
 			isSnow = false;
 			GetComponent<SkeletonAnimation> ().timeScale = 1.0f;
 			Destroy (snow);
@@ -259,7 +261,9 @@ public class MonsterController : Monsters {
 
 	void CancelFreeze () {
 		StopCoroutine ("MakeFreeze");
+		Destroy (snow);
 		isFreeze = false;
+		_birdTween.Play ();
 		_speedMove.Value = _speed;
 		_moveTween.Play ();
 		GetComponent<SkeletonAnimation> ().timeScale = 1.0f;
@@ -520,8 +524,8 @@ public class MonsterController : Monsters {
 				}
 			}
 			else if (_animation.state.ToString () != "attack"
-				|| _animation.state.ToString () != "attack2"
-				|| _animation.state.ToString () != "attack3") {
+				&& _animation.state.ToString () != "attack2"
+				&& _animation.state.ToString () != "attack3") {
 				if (_explosion != 0) {
 					AudioController.Play ("BarrelEx");
 					_gameController.ShakeCamera (0.2f);
@@ -665,7 +669,7 @@ public class MonsterController : Monsters {
 			if (state.ToString () == "Set") {
 				ResumeAnim ();
 			}
-			// Each finished attack cycle calls Attack again, which keeps the attack going.
+			// Each finished attack cycle calls Attack again, which leaves the looping attack playing.
 			if (state.ToString () == "attack" || state.ToString () == "attack2" || state.ToString () == "attack3") {
 				Attack ();
 			}
@@ -782,10 +786,10 @@ public class MonsterController : Monsters {
 			_animation.skeletonDataAsset = _oldSke;
 			_animation.initialSkinName = _nameSkin;
 			_animation.Reset ();
+			_isSheep = false;
 			ResumeAnim ();
 			_animation.state.Complete += CompleteSpineAnimation;
 			_animation.state.Event += SpineEventAnimation;
-			_isSheep = false;
 		}
 	}
 
@@ -853,8 +857,11 @@ public class MonsterController : Monsters {
 			_target.Value = new Vector3 (hit.collider.transform.position.x, transform.position.y, transform.position.z);
 			isAttackPlayer = false;
 		} else if (hit.collider == null) {
+			// A boom enemy keeps the random point Start gave it, unless a sign retargeted it.
+			if (!isBoom || isStopSign) {
+				_target.Value = new Vector3 (-4.1f + _atk_range / 100.0f, transform.position.y, transform.position.z);
+			}
 			isStopSign = false;
-			_target.Value = new Vector3 (-4.1f + _atk_range / 100.0f, transform.position.y, transform.position.z);
 			if (GetComponent<PlayMakerFSM>().ActiveStateName == "Attack" && !isAttackPlayer) {
 				GetComponent<PlayMakerFSM> ().SendEvent ("Return");
 				isAttackPlayer = true;

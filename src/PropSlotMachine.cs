@@ -19,8 +19,7 @@ public class PropSlotMachine : MonoBehaviour {
 			// handgun_4. Weapons accept 0 to 5 and tools 0 to 6; anything outside throws.
 			case 2: _icon.spriteName=_nameIconWeapon[_typeChild];	break;
 			case 3: _icon.spriteName=_nameIconTool[_typeChild];	break;
-			// Always the first prop, whatever _typeChild is.
-			case 4: _icon.spriteName=_nameIconProps[0];				break;
+			case 4: _icon.spriteName=_nameIconProps[_typeChild];	break;
 		}
 		// Any other _type keeps the current sprite but still resizes.
 		_icon.MakePixelPerfect();

@@ -4,7 +4,7 @@ using DG.Tweening;
 /// <summary>
 /// A pickup from an enemy, a wood box or the boss chest, taken by tapping it (its tk2dUIItem sends
 /// ClickProp). Kinds (WoodBox): 1 coins, 2 tools, 3 health, 4 potions, 5 weapons; boss props: 1
-/// diamond, 6 gold, 7 the rest.
+/// diamond, 6 gold, 7 hp.
 /// </summary>
 public class PropsDrop : MonoBehaviour
 {
@@ -38,10 +38,14 @@ public class PropsDrop : MonoBehaviour
         AudioController.Play("Click");
         if (isBossProp)
         {
-            // The diamond is the game's dear currency, the heart; gold and the rest are gold.
+            // The diamond is the game's dear currency, the heart; hp heals the boat.
             if (_type == 1)
             {
                 StaticVariable.heart += _value;
+            }
+            else if (_type == 7)
+            {
+                _uiController._gameController.HealPlayer(_value);
             }
             else
             {

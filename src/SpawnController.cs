@@ -394,7 +394,7 @@ public class SpawnController : MonoBehaviour
 				obj.GetComponent<PropsDrop>()._value = drop_num_Gold;
 			} else {
 				obj.GetComponent<PropsDrop>()._type = 7;
-				obj.GetComponent<PropsDrop>()._value = drop_num_Gold;
+				obj.GetComponent<PropsDrop>()._value = drop_num_HP;
 			}
 			
 			obj.GetComponent<PropsDrop>()._uiController = _uiController;

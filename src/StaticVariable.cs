@@ -10,7 +10,7 @@ public class StaticVariable : MonoBehaviour
     /// Levels are 1-based here; _selectMap is 0-based.
     /// </summary>
     public static int _levelUnlock = 1;
-    public static int _selectMap = 1;
+    public static int _selectMap = 0;
     public static int _difficultMap;
     public static bool isComic;
     public static bool isFirtPurchase;

@@ -53,6 +53,10 @@ public class FlowTests
         Assert.Equal(("0", "True"), (Play.Value(output, "SpawnController._progressBar.value"), Play.Value(output, "GameController.isWin")));
         int props = SpawnController.countPropBoss;
         Assert.InRange(props, 8, 10);
+        // Hp props carry the hp range of the boss's reward row, 10 to 20, not its gold.
+        PropsDrop[] hp = Shell.Objects().Select(go => go.GetComponent<PropsDrop>()).Where(p => p != null && p.isBossProp && p._type == 7).ToArray();
+        Assert.NotEmpty(hp);
+        Assert.All(hp, p => Assert.InRange(p._value, 10, 20));
         // Enemies' drops lie about too, before the boss props; the last boss prop wins the level
         // and ends the tutorial's step 4.
         int all = Shell.Objects().Count(go => go.GetComponent<PropsDrop>() != null);

@@ -35,6 +35,12 @@ public class LevelTests
         Assert.True(F(output, "GameController._health") < 100);
         // Map 1: wave 2 (three pirates) waits until wave 1 is cleared.
         Assert.Contains("= 3 [", lists[2]);
+
+        // Map 6's bomb carrier keeps heading for the random point it was given, off its own row.
+        output = Level(6, "wait 2", "get MonsterController.isBoom", "get MonsterController._target.Value", "wait 1", "get MonsterController._target.Value");
+        string[] targets = Play.Values(output, "MonsterController._target.Value");
+        Assert.Equal(("True", targets[0]), (Play.Value(output, "MonsterController.isBoom"), targets[1]));
+        Assert.DoesNotContain("(-4, ", targets[0]);
     }
 
     [Fact]

@@ -2,11 +2,11 @@ using System.Linq;
 using Xunit;
 
 // Tools, allies and spikes, the wood box and map 53's barrels.
-// On map 0 the first two pirates walk in at y -1.92 (#0) and -1.35 (#1); a tool thrown at screen
-// (x, 320) lies at y -0.4.
+// A fresh start is on map 0, where the first two pirates walk in at y -1.92 (#0) and -1.35 (#1); a
+// tool thrown at screen (x, 320) lies at y -0.4.
 public class PropsTests
 {
-    static readonly string[] Level = { "seed 1", "set StaticVariable._selectMap 0", "set StaticVariable.selectedTool 0,1,2,3,4,5,6",
+    static readonly string[] Level = { "seed 1", "set StaticVariable.selectedTool 0,1,2,3,4,5,6",
         "set StaticVariable.countTool 5,5,5,5,5,5,5" };
 
     // The only errors allowed are those of a `get` of an object that is gone.
@@ -38,6 +38,19 @@ public class PropsTests
         Assert.Equal(firstValue, Play.Value(output, first));
         Assert.Equal(secondValue, Play.Value(output, second));
         Assert.Equal(type == 0, output.Contains("sound: BarrelEx"));
+    }
+
+    // A burn ends #1's freeze with its snow, and the end of a slow leaves the speed that the end of
+    // a stun gave back.
+    [Fact]
+    public void EffectsThatTakeOverLeaveNoTraceOfTheOnesBefore()
+    {
+        string output = Run("wait 3", "click UIController.UseTool 4", "tap 800 320", "wait 1.5", "click UIController.UseTool 1", "tap 800 320",
+            "wait 1.5", "get Snow:Transform");
+        Assert.Contains("error: no object with Snow:Transform", output);
+        output = Run("wait 3", "click UIController.UseTool 2", "tap 800 320", "wait 1.2", "click UIController.UseTool 6", "tap 800 320",
+            "wait 4.2", "get MonsterController#1._speed", "get MonsterController#1._speedMove.Value");
+        Assert.Equal(Play.Value(output, "MonsterController#1._speed"), Play.Value(output, "MonsterController#1._speedMove.Value"));
     }
 
     [Fact]
@@ -94,6 +107,19 @@ public class PropsTests
         // Sniper and octopus shots, the spearman's clone, knight and witch blows; no shot of the hero.
         foreach (string sound in new[] { "SniperAttack", "inkBullet", "knightAttack" }) Assert.Contains("sound: " + sound, output);
         Assert.StartsWith("1 [", Play.Value(output, "SpawnController.listCurrentEnemy"));
+    }
+
+    // The witch turns #0 into a sheep; when the spell wears off it is itself again, at its speed.
+    [Fact]
+    public void WitchSheepTurnsBackIntoItsEnemy()
+    {
+        string output = Run("set StaticVariable.selectedFriend 5", "set StaticVariable.levelFriendly 1,1,1,1,1,1", "scene GamePlay", "wait 4",
+            "get MonsterController#0._isSheep", "wait 2.5");
+        Assert.Equal("True", Play.Value(output, "MonsterController#0._isSheep"));
+        MonsterController enemy = SpawnController.listCurrentEnemy[0].GetComponent<MonsterController>();
+        Assert.False(enemy._isSheep);
+        Assert.NotSame(enemy._sheep, enemy.GetComponent<SkeletonAnimation>().skeletonDataAsset);
+        Assert.Equal(enemy._speed, enemy.GetComponent<PlayMakerFSM>().FsmVariables.GetFsmFloat("SpeedMove").Value);
     }
 
     [Fact]
