@@ -58,7 +58,7 @@ public class Bullet : MonoBehaviour
         }
         foreach (ToolController tool in FindObjectsOfType<ToolController>())
         {
-            Vector2 d = (Vector2)(tool.transform.position - posExplosion);
+            Vector2 d = tool.transform.position - posExplosion;
             if (d.magnitude <= 0.6f)
             {
                 tool.BulletHit();

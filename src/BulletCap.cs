@@ -32,7 +32,7 @@ public class BulletCap : MonoBehaviour
 	public void Refresh ()
 	{
 		_label.text = "x " + cap;
-		_bulleIcon.fillAmount = (float)cap / (float)capMax;
+		_bulleIcon.fillAmount = (float)cap / capMax;
 	}
 
 	/// <summary>
@@ -53,7 +53,7 @@ public class BulletCap : MonoBehaviour
 			}
 		} else
 			cap = capSet;
-		_bulleIcon.fillAmount = (float)cap / (float)capMax;
+		_bulleIcon.fillAmount = (float)cap / capMax;
 		_label.text = "x " + cap;
 	}
 
@@ -72,7 +72,7 @@ public class BulletCap : MonoBehaviour
 			cap--;
 			if(cap < 0)
 				cap = 0;
-			_bulleIcon.fillAmount = (float)cap / (float)capMax;
+			_bulleIcon.fillAmount = (float)cap / capMax;
 			_label.text = "x " + cap;
 		}
 	}
@@ -116,7 +116,7 @@ public class BulletCap : MonoBehaviour
 				_uiController.DecreaseWeapon (_type, StaticVariable.countWeapon [_index]);
 			}
 		}
-		_bulleIcon.fillAmount = (float)cap / (float)capMax;
+		_bulleIcon.fillAmount = (float)cap / capMax;
 		_label.text = "x " + cap;
 	}
 }

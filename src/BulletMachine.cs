@@ -20,7 +20,7 @@ public class BulletMachine : MonoBehaviour {
     public void Refresh()
     {
         _label.text = "x " + cap;
-        _bulleIcon.fillAmount = (float)cap / (float)capMax;
+        _bulleIcon.fillAmount = (float)cap / capMax;
     }
 
 }

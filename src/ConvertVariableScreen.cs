@@ -12,34 +12,28 @@ public class ConvertVariableScreen : MonoBehaviour {
     {
         // Scales a length given at 1280 px width to the current screen width. For example, 100
         // becomes 150 on a 1920 px wide screen.
-        float _convert = _value * Screen.width / 1280f;
-        return _convert;
+        return _value * Screen.width / 1280f;
     }
 
     static public float ConvertScreenWidth(float _value)
     {
         // Maps a reference x of 0..1280 to world x -6.4..6.4. For example, 640 maps to 0.
-        float _convert = _value / 1280 * 12.8f - 6.4f;
-
-        return _convert;
+        return _value / 1280 * 12.8f - 6.4f;
     }
 
     static public float ConvertScreenHeight(float _value)
     {
         // Maps a reference y of 0..720 to world y -3.6..3.6. For example, 720 maps to 3.6.
-        float _convert = _value / 720 * 7.2f - 3.6f;
-        return _convert;
+        return _value / 720 * 7.2f - 3.6f;
     }
 
     static public float ConvertFloatWidth(float _value)
     {
-        float _convert = _value / 1280 * 12.8f;
-        return _convert;
+        return _value / 1280 * 12.8f;
     }
     static public float ConvertFloatHeight(float _value)
     {
-        float _convert = _value / 720 * 7.2f;
-        return _convert;
+        return _value / 720 * 7.2f;
     }
 
 
@@ -118,8 +112,7 @@ public class ConvertVariableScreen : MonoBehaviour {
     {
         string[] cutsConds = StringCutter.CutLine(conds, '|');
         string[] cutConds = StringCutter.CutLine(cutsConds[index], '_');
-        Vector2 cond = new Vector2(int.Parse(cutConds[0]), int.Parse(cutConds[1]));
-        return cond;
+        return new Vector2(int.Parse(cutConds[0]), int.Parse(cutConds[1]));
 
     }
 
@@ -128,8 +121,7 @@ public class ConvertVariableScreen : MonoBehaviour {
         // The text "x_y" becomes (x, y). float.Parse follows the current culture's decimal
         // separator.
         string[] value = _value.Split('_');
-        Vector2 offset = new Vector2(float.Parse(value[0]), float.Parse(value[1]));
-        return offset;
+        return new Vector2(float.Parse(value[0]), float.Parse(value[1]));
     }
     /// <summary>
     /// Unlike the helpers above, tier lengths here come from the data. For example, "5|2_1;3_2" at

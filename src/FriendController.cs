@@ -152,7 +152,7 @@ public class FriendController : MonoBehaviour
         {
             // Assumes _target is set; the completion handler only starts "attack" when FindTarget
             // found one.
-            GameObject eff = Instantiate(_eff, new Vector3(_target.transform.position.x, _target.transform.position.y, _target.transform.position.z), _eff.transform.rotation) as GameObject;
+            GameObject eff = Instantiate(_eff, _target.transform.position, _eff.transform.rotation);
             eff.transform.parent = _target.transform;
             Destroy(eff, 0.4f);
         }
@@ -186,7 +186,7 @@ public class FriendController : MonoBehaviour
             {
                 if (_type == 2)
                 {
-                    GameObject _clone1 = Instantiate(_clone, new Vector3(_target.transform.position.x, _target.transform.position.y, _target.transform.position.z), transform.rotation) as GameObject;
+                    GameObject _clone1 = Instantiate(_clone, _target.transform.position, transform.rotation);
                     // Friend levels are read at _type + 2, except the type 4 bullet, which uses
                     // index 1.
                     _clone1.GetComponent<FriendlyClone>()._Damage = ConvertVariableScreen.GetDamageBullet(_skill._attack, StaticVariable.levelFriendly[_type + 2]);
@@ -194,7 +194,7 @@ public class FriendController : MonoBehaviour
                 }
                 else if (_type == 3)
                 {
-                    GameObject eff = Instantiate(_eff, _target.transform.position, _eff.transform.rotation) as GameObject;
+                    GameObject eff = Instantiate(_eff, _target.transform.position, _eff.transform.rotation);
                     AudioController.Play("knightAttack");
                     Destroy(eff, 0.5f);
                     _target.GetComponent<MonsterController>()._sheep = _sheep;
@@ -224,10 +224,10 @@ public class FriendController : MonoBehaviour
         {
             if (state.ToString() == "attack 1")
             {
-                if (_target != null && _target != null)
+                if (_target != null)
                 {
                     AudioController.Play("inkBullet");
-                    GameObject _clone1 = Instantiate(_clone, new Vector3(_target.transform.position.x - 1, _target.transform.position.y, _target.transform.position.z), transform.rotation) as GameObject;
+                    GameObject _clone1 = Instantiate(_clone, new Vector3(_target.transform.position.x - 1, _target.transform.position.y, _target.transform.position.z), transform.rotation);
                     _clone1.GetComponent<FriendlyClone>()._Damage = ConvertVariableScreen.GetDamageBullet(_skill._attack, StaticVariable.levelFriendly[_type + 2]);
                     _clone1.GetComponent<FriendlyClone>()._target = _target;
                 }
@@ -241,12 +241,11 @@ public class FriendController : MonoBehaviour
     void MakeBullet(Vector3 pos, int levelBullet, Transform posFire)
     {
         MyBullet _myBullet = CSVReader.MyBullets.Where(x => x._id == _skill._bulletid).First();
-        GameObject bulletObject = Instantiate(_bullet, posFire.position, transform.rotation) as GameObject;
-        Vector3 newTarget = pos;
+        GameObject bulletObject = Instantiate(_bullet, posFire.position, transform.rotation);
         // The bullet's PlayMaker FSM reads "Target", "Speed" and "Damage"; Bullet gets the same
         // damage on its own field.
         FsmVector3 target = bulletObject.GetComponent<PlayMakerFSM>().FsmVariables.GetFsmVector3("Target");
-        target.Value = newTarget;
+        target.Value = pos;
         if (_myBullet != null)
         {
             bulletObject.GetComponent<Bullet>().critChance = int.Parse(_myBullet._crit);
@@ -256,12 +255,12 @@ public class FriendController : MonoBehaviour
             bulletObject.GetComponent<Bullet>()._damageBullet = ConvertVariableScreen.GetDamageBullet(_myBullet._attack, levelBullet);
             damage.Value = ConvertVariableScreen.GetDamageBullet(_myBullet._attack, levelBullet);
             speed.Value = ConvertVariableScreen.ConvertFloat(float.Parse(_myBullet._speed));
-            bulletObject.GetComponent<Bullet>().posExplosion = newTarget;
+            bulletObject.GetComponent<Bullet>().posExplosion = pos;
             // Fly-to-end bullets are turned to face the target (the -90° offset makes local up the
             // direction of travel), pushed by physics and removed after 2 s.
             if (int.Parse(_myBullet._fly_to_end) == 1)
             {
-                Vector3 diference = newTarget - posFire.position;
+                Vector3 diference = pos - posFire.position;
                 float zRotation1 = Mathf.Atan2(diference.y, diference.x) * Mathf.Rad2Deg - 90f;
                 bulletObject.GetComponent<Bullet>().isFlyToEnd = int.Parse(_myBullet._fly_to_end);
                 Vector3 bulletPos = Quaternion.AngleAxis(zRotation1, Vector3.forward) * new Vector3(0, 1, 1);

@@ -26,7 +26,7 @@ public class FriendlyClone : MonoBehaviour {
     {
         if (state.ToString() == "attack 2")
         {
-            if (_event.ToString() == "attack" && _target != null && _target != null)
+            if (_event.ToString() == "attack" && _target != null)
             {
                 AudioController.Play("knightAttack");
                 _target.GetComponent<MonsterController>().DamageEnemy(_Damage, false);

@@ -236,7 +236,7 @@ public class GameController : MonoBehaviour
 
     public void MakeTool(Vector3 pos, int type)
     {
-        GameObject tool = Instantiate(_toolPrefab, pos, _toolPrefab.transform.rotation) as GameObject;
+        GameObject tool = Instantiate(_toolPrefab, pos, _toolPrefab.transform.rotation);
         tool.GetComponent<ToolController>()._type = type;
     }
 

@@ -89,7 +89,7 @@ public class GiftcodeDialog : MonoBehaviour {
 
 		string[] dataReward = CSVReader.MyCodeExchanceData[index]._reward.Split(new char[]{'|'});
 
-		_panel = Instantiate(giftPanel,Vector3.zero,giftPanel.transform.rotation) as GameObject;
+		_panel = Instantiate(giftPanel,Vector3.zero,giftPanel.transform.rotation);
 		for(int i = 0; i < dataReward.Length; i ++)
 		{
 			AnalyticReward(dataReward[i],i);
@@ -98,9 +98,9 @@ public class GiftcodeDialog : MonoBehaviour {
 
 	void AnalyticReward(string data,int index)
 	{
-		GameObject gift = Instantiate(giftChild) as GameObject;
+		GameObject gift = Instantiate(giftChild);
 		gift.transform.parent = _panel.transform;
-		gift.transform.localScale = new Vector3(1,1,1);
+		gift.transform.localScale = Vector3.one;
 		gift.transform.localPosition = new Vector3(
 			Random.Range(arrPos[index * 2].x,arrPos[index * 2 + 1].x),
 			Random.Range(arrPos[index * 2].y,arrPos[index * 2 + 1].y),0);

@@ -153,7 +153,7 @@ public class MonsterController : Monsters {
 			if (isFreeze) {
 				CancelFreeze ();
 			}
-			fire = Instantiate (_fireBurn, transform.position, transform.rotation) as GameObject;
+			fire = Instantiate (_fireBurn, transform.position, transform.rotation);
 			fire.transform.parent = transform;
 			// There are 12 ticks 0.3 s apart, about 3.6 s in all. After death the loop runs on
 			// without waiting and ends at once.
@@ -187,7 +187,7 @@ public class MonsterController : Monsters {
 			CancelBurn ();
 		}
 		if (!isDead && !isSnow && !isFreeze) {
-			snow = Instantiate (SnowEffect, transform.position, transform.rotation) as GameObject;
+			snow = Instantiate (SnowEffect, transform.position, transform.rotation);
 			snow.transform.parent = transform;
 			snow.transform.rotation = Quaternion.Euler (new Vector3 (-90, 0, 0));
 			snow.transform.localPosition = new Vector3 (0, 1.3f, 0);
@@ -230,11 +230,11 @@ public class MonsterController : Monsters {
 			CancelSnow ();
 		}
 		if (!isDead && !isFreeze) {
-			snow = Instantiate (SnowEffect, transform.position, transform.rotation) as GameObject;
+			snow = Instantiate (SnowEffect, transform.position, transform.rotation);
 			snow.transform.parent = transform;
 			snow.transform.rotation = Quaternion.Euler (new Vector3 (-90, 0, 0));
 			snow.transform.localPosition = new Vector3 (0, 1.3f, 0);
-			_freeze = Instantiate (FreezeEffect, transform.position, transform.rotation) as GameObject;
+			_freeze = Instantiate (FreezeEffect, transform.position, transform.rotation);
 			isFreeze = true;
 			_birdTween.Pause ();
 			_freeze.transform.parent = transform;
@@ -274,7 +274,7 @@ public class MonsterController : Monsters {
 		// While isDive is set, hits are ignored entirely, with no text, damage or bar change.
 		if (!isDead && !isDive) {
 			if (_localHealth > 0) {
-				GameObject _text = Instantiate (_healthText, new Vector3 (transform.position.x + Random.Range (-0.6f, 0.6f), transform.position.y + 1, transform.position.z), transform.rotation) as GameObject;
+				GameObject _text = Instantiate (_healthText, new Vector3 (transform.position.x + Random.Range (-0.6f, 0.6f), transform.position.y + 1, transform.position.z), transform.rotation);
 				if (_text) {
 					_text.GetComponent<HealthText>()._value = _damage;
 					_text.GetComponent<HealthText>().isCrit = isCrit;
@@ -324,7 +324,7 @@ public class MonsterController : Monsters {
 		}
 		else {
 			if (_typeMove == 0) {
-				GameObject dead = Instantiate (_dieEffect, transform.position, transform.rotation) as GameObject;
+				GameObject dead = Instantiate (_dieEffect, transform.position, transform.rotation);
 				dead.transform.DOMoveY(transform.position.y + 0.5f, 1);
 				dead.GetComponent<tk2dSprite>().DOColor(new Color(1.0f, 1.0f, 1.0f, 0), 1f);
 				Destroy(dead, 1f);
@@ -447,7 +447,7 @@ public class MonsterController : Monsters {
 		int _valueCoupon = Random.Range (int.Parse(_splits [6]), int.Parse(_splits [7]) + 1);
 		int _valueWeapon = 0;
 
-		GameObject _instance = Instantiate (_prop, new Vector3 (transform.position.x, transform.position.y, -3), transform.rotation) as GameObject;
+		GameObject _instance = Instantiate (_prop, new Vector3 (transform.position.x, transform.position.y, -3), transform.rotation);
 		// Split: 0-68 base (69%), 69-72 tool (4%), 73-81 prop (9%), 82-95 coupon (14%), 96-99
 		// weapon (4%). Tool falls back to base with no tool selected, and weapon falls back to
 		// base with fewer than two weapons. A weapon drop always has value 0.
@@ -804,7 +804,7 @@ public class MonsterController : Monsters {
 					else if (_typeMove == 2) {
 						AudioController.Play ("inkBullet");
 					}
-					GameObject _instance = Instantiate (_bulletOb, _posFire.position, transform.rotation) as GameObject;
+					GameObject _instance = Instantiate (_bulletOb, _posFire.position, transform.rotation);
 					// _bullet is non-null here, so only a boss with bullet id "3" takes the
 					// BulletBoss3 branch.
 					if (!isBoss || _bullet == null || _bullet._id != "3") {
@@ -851,7 +851,6 @@ public class MonsterController : Monsters {
 		RaycastHit2D hit = Physics2D.Raycast(transform.position, -Vector2.up, 1000f, 1 << LayerMask.NameToLayer("Sign"));
 		// Only the first hit retargets to the sign. Later frames on the same sign change nothing.
 		if (hit.collider != null && !isStopSign) {
-			float dis = Mathf.Abs (hit.point.y - transform.position.y);
 			isStopSign = true;
 			_signStop = hit.collider.gameObject;
 			_target.Value = new Vector3 (hit.collider.transform.position.x, transform.position.y, transform.position.z);

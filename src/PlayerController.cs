@@ -312,7 +312,7 @@ public class PlayerController : MonoBehaviour {
             }
             for (int i = 0; i < count; i++)
             {
-                GameObject _bullet = Instantiate(bullet, posFire.position, transform.rotation) as GameObject;
+                GameObject _bullet = Instantiate(bullet, posFire.position, transform.rotation);
                 // Each bullet picks randomly above-right or below-left of the tap, offset by
                 // between half of _off_set_min and half of _offset on each axis; z 10 sets the
                 // depth for ScreenToWorldPoint.
@@ -632,7 +632,7 @@ public class PlayerController : MonoBehaviour {
         {
             // Each wave drops 6 shells from (-7, 5) spread along x from about -2.7; later shells
             // fly longer (0.8 s + 0.2 s each), so impacts run in order.
-            GameObject _bullet = Instantiate(_bulletCannon, new Vector3(-7, 5, 0), _bulletCannon.transform.rotation) as GameObject;
+            GameObject _bullet = Instantiate(_bulletCannon, new Vector3(-7, 5, 0), _bulletCannon.transform.rotation);
             float y = Random.Range(-0.8f, -2f);
             _bullet.transform.DOMove(new Vector3(-2.7f + j * Random.Range(1.45f, 1.65f), y, y), 0.8f + j * 0.2f).SetEase(Ease.Linear).OnComplete(() => Explosion(_bullet));
 
@@ -659,7 +659,7 @@ public class PlayerController : MonoBehaviour {
                 default:
                     break;
             }
-            GameObject _exBullet = Instantiate(_exCannon, _bullet.transform.position, _bulletCannon.transform.rotation) as GameObject;
+            GameObject _exBullet = Instantiate(_exCannon, _bullet.transform.position, _bulletCannon.transform.rotation);
             // The blast area scales 350 screen units from a 1280×720 reference; it is centred on
             // the shell on the next line.
             Rect initialExplosion = new Rect(_exBullet.transform.position, new Vector2(ConvertVariableScreen.ConvertFloatWidth(350 * Screen.width / 1280), ConvertVariableScreen.ConvertFloatHeight(350 * Screen.height / 720)));

@@ -55,7 +55,7 @@ public class RebornDialog : MonoBehaviour {
             _coutTween.Kill(false);
             if (StaticVariable.heart > 0)
             {
-                _heartIns = Instantiate(_heartOb) as GameObject;
+                _heartIns = Instantiate(_heartOb);
                 _heartIns.transform.localPosition = new Vector3(11f, 195f, 0f);
                 _heartIns.transform.DOLocalMove(new Vector3(-550f, 271f, 0f), 1.5f).OnComplete(ComPleteHeart).SetUpdate(true);
                 StaticVariable.heart--;

@@ -33,7 +33,7 @@ public class SlotMachineController : MonoBehaviour {
     void Awake() {
         for (int i = 0; i < 3; i++) {
             for (int j = 0; j < 20; j++) {
-                GameObject _prIns = Instantiate(_prop) as GameObject;
+                GameObject _prIns = Instantiate(_prop);
                 _prIns.name = j + "prop";
                 _prIns.transform.parent = _gridItems[i].transform;
                 // Zeroes only x so props stay centred in the column while keeping the grid's y and
@@ -187,7 +187,7 @@ public class SlotMachineController : MonoBehaviour {
         PropSlotMachine _propMachine = _gridItems[index].centeredObject.GetComponent<PropSlotMachine>();
         switch (_propMachine._type) {
             case 1:
-                GameObject _propIns = Instantiate(_prop) as GameObject;
+                GameObject _propIns = Instantiate(_prop);
                 _propIns.transform.parent = posIsn[index];
                 _propIns.transform.localPosition = Vector3.zero;
                 _propIns.transform.DOMove(_goldBtn.position, 1).OnComplete(delegate() { IncreaseValue(1, _propMachine, _propIns); });
@@ -197,7 +197,7 @@ public class SlotMachineController : MonoBehaviour {
                 _propIns.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             case 2:
-                GameObject _propIns1 = Instantiate(_prop) as GameObject;
+                GameObject _propIns1 = Instantiate(_prop);
                 _propIns1.transform.parent = posIsn[index];
                 _propIns1.transform.localPosition = Vector3.zero;
                 _propIns1.transform.DOMove(_shopBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(2, _propMachine, _propIns1); });
@@ -207,7 +207,7 @@ public class SlotMachineController : MonoBehaviour {
                 _propIns1.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             case 3:
-                GameObject _propIns12 = Instantiate(_prop) as GameObject;
+                GameObject _propIns12 = Instantiate(_prop);
                 _propIns12.transform.parent = posIsn[index];
                 _propIns12.transform.localPosition = Vector3.zero;
                 _propIns12.transform.DOMove(_shopBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(3, _propMachine, _propIns12); });
@@ -217,7 +217,7 @@ public class SlotMachineController : MonoBehaviour {
                 _propIns12.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             case 4:
-                GameObject _propIns13 = Instantiate(_prop) as GameObject;
+                GameObject _propIns13 = Instantiate(_prop);
                 _propIns13.transform.parent = posIsn[index];
                 _propIns13.transform.localPosition = Vector3.zero;
                 // Hearts (0) fly to the heart button; anything else flies to the energy button.

@@ -91,7 +91,7 @@ public class SpawnController : MonoBehaviour
 	}
 	void SpawnBird()
 	{
-		GameObject enemy = Instantiate(_bird, new Vector3(-8f,2.5f,0), transform.rotation) as GameObject;
+		GameObject enemy = Instantiate(_bird, new Vector3(-8f,2.5f,0), transform.rotation);
 		if (GameController.isStageBird) {
 			Invoke("SpawnBird", Random.Range(10,15));
 		}
@@ -101,14 +101,14 @@ public class SpawnController : MonoBehaviour
     void SpawnFirstBird()
 	{
 		GameController.isFirstBird = true;
-		GameObject enemy = Instantiate(_bird, new Vector3(2f,5f,0), transform.rotation) as GameObject;
+		GameObject enemy = Instantiate(_bird, new Vector3(2f,5f,0), transform.rotation);
 		enemy.GetComponent<BirdController>()._firstBird = true;
 		enemy.GetComponent<BirdController>()._spawnController = this;
 		enemy.GetComponent<BirdController>()._uiController = _uiController;
 	}
 	public void SpawnSecondBird()
 	{
-		GameObject enemy = Instantiate(_bird, new Vector3(2f,5f,0), transform.rotation) as GameObject;
+		GameObject enemy = Instantiate(_bird, new Vector3(2f,5f,0), transform.rotation);
 		enemy.GetComponent<BirdController>()._secondBird = true;
 		enemy.GetComponent<BirdController>()._spawnController = this;
 		enemy.GetComponent<BirdController>()._uiController = _uiController;
@@ -116,7 +116,7 @@ public class SpawnController : MonoBehaviour
 	void SpawnWoodBox()
 	{
 		if (!GameController.isFirstBird) {
-			GameObject obj = (GameObject)Instantiate(_woodBox, new Vector3(Random.Range(-2f,5f),Random.Range(-0.75f,-0.45f),-3f),_woodBox.transform.rotation);
+			GameObject obj = Instantiate(_woodBox, new Vector3(Random.Range(-2f,5f),Random.Range(-0.75f,-0.45f),-3f),_woodBox.transform.rotation);
 			obj.GetComponent<WoodBox>()._spawnController = this;
 			obj.GetComponent<WoodBox>()._uiController = _uiController;
 		}
@@ -130,7 +130,7 @@ public class SpawnController : MonoBehaviour
 			// The same random value sets both y and z, so barrels lower on screen also sit at a
 			// different depth.
 			float deltaY = Random.Range(-1,-2f);
-			GameObject obj = Instantiate(_mutong, new Vector3(8, deltaY, deltaY),_woodBox.transform.rotation) as GameObject;
+			GameObject obj = Instantiate(_mutong, new Vector3(8, deltaY, deltaY),_woodBox.transform.rotation);
 			obj.GetComponent<MutongController>()._controller = this;
 			obj.GetComponent<MutongController>()._target = new Vector3(-3, obj.transform.position.y, obj.transform.position.z);
 		}
@@ -159,8 +159,7 @@ public class SpawnController : MonoBehaviour
 		// Monster id 151 maps to prefab slot 0; every other id n maps to slot n-1, so id 301 gives
 		// 300 and id "1" gives 0. A row id missing from the monster table leaves _monster null and
 		// this line throws.
-		int index = (int.Parse(_monster._id) == 151) ? 0 : (int.Parse(_monster._id) - 1);
-		int _enemyType = index;
+		int _enemyType = (int.Parse(_monster._id) == 151) ? 0 : (int.Parse(_monster._id) - 1);
 		isBoss = false;
 		// Boss ids 301-303 yield indexes 300-302, which are remapped onto the boss prefabs at
 		// arrEnemy 27-29, so arrEnemy needs at least 30 entries.
@@ -175,15 +174,13 @@ public class SpawnController : MonoBehaviour
 			isBoss = true;
 		}
 		
-		GameObject enemy = (GameObject)Instantiate(arrEnemy[_enemyType],pos,transform.rotation);
+		GameObject enemy = Instantiate(arrEnemy[_enemyType],pos,transform.rotation);
 		
 		if (_monster != null) {
 			if (_monster._toolid == "0") {
 				
 				MySkill skill_Monster = CSVReader.MySkills.Where(x=> x._id == _monster._skill).First();
 				MyAvatarData avatar_Monster = CSVReader.MyAvatars.Where(avatar=> avatar._id == _monster._avatar).First();
-				string speed = skill_Monster._speed;
-				string attack_range = skill_Monster._atk_range;
 				string[] born_pos = _monster._birthpos.Split('_');
 
 				MonsterController monCon = enemy.GetComponent<MonsterController>();
@@ -208,7 +205,7 @@ public class SpawnController : MonoBehaviour
 				monCon.isInsWave = isBarrel;
 				monCon.isBoss = isBoss;
 				// Table speed is scaled down by 2.2 to game units.
-				monCon._speed = float.Parse(speed) / 2.2f;
+				monCon._speed = float.Parse(skill_Monster._speed) / 2.2f;
 				monCon._localHealth = hp;
 				monCon._hitRun = int.Parse(skill_Monster._hitrun);
 				monCon._spawnController = this;
@@ -216,12 +213,11 @@ public class SpawnController : MonoBehaviour
 				monCon._uiController = _uiController;
 				monCon._typeMove = int.Parse(avatar_Monster._move_type); 
 				monCon._explosion = int.Parse(skill_Monster._explode);
-				monCon._atk_range = float.Parse(attack_range);
+				monCon._atk_range = float.Parse(skill_Monster._atk_range);
 				monCon._skill = int.Parse(_monster._skill_s);
 				monCon._posBorn = new Vector4(float.Parse(born_pos[0]),float.Parse(born_pos[1]),float.Parse(born_pos[2]),float.Parse(born_pos[3]));
 				if (int.Parse(skill_Monster._bulletid) != 0) {
-					MyBullet bulletMot = CSVReader.MyBullets.Where(bullet => bullet._id == skill_Monster._bulletid).First();
-					monCon._bullet = bulletMot;
+					monCon._bullet = CSVReader.MyBullets.Where(bullet => bullet._id == skill_Monster._bulletid).First();
 				}
 				
 				if (avatar_Monster._thunderpos != string.Empty) {
@@ -378,7 +374,7 @@ public class SpawnController : MonoBehaviour
 		// Stored statically so other code can tell how many boss props are still out.
 		countPropBoss = _count;
 		for (int i = 0; i < _count; i++) {
-			GameObject obj = (GameObject)Instantiate(_prop,pos,transform.rotation);
+			GameObject obj = Instantiate(_prop,pos,transform.rotation);
 			
 			obj.GetComponent<PropsDrop>().isBossProp = true;
 			// The percentages split 0-99: below per_diamond gives a diamond, below
@@ -414,7 +410,7 @@ public class SpawnController : MonoBehaviour
 			CancelInvoke();
 			StopAllCoroutines();
 		}
-		GameObject go2 = GameObject.Instantiate(_chestGold) as GameObject;
+		GameObject go2 = GameObject.Instantiate(_chestGold);
 		go2.GetComponent<tk2dUIItem>().sendMessageTarget = this.gameObject;
 		go2.transform.DOMoveY(-1.6f,1.5f).SetEase(Ease.OutBounce);
 		go2.GetComponent<tk2dUIItem>().SendMessageOnClickMethodName = "ClickChest";

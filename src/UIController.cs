@@ -294,7 +294,7 @@ public class UIController : MonoBehaviour
         }
         for (int i = 0; i < numberItem; i++)
         {
-            GameObject obj = Instantiate(_itemStore) as GameObject;
+            GameObject obj = Instantiate(_itemStore);
             obj.GetComponent<ItemStore>().SetIcon(type, i);
             obj.GetComponent<ItemStore>()._inappController = _inappController;
             obj.transform.parent = _posContent;

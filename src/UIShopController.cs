@@ -126,7 +126,7 @@ public class UIShopController : MonoBehaviour
     /// </summary>
     private void SpawnShip()
     {
-        GameObject obj = Instantiate(_Ship) as GameObject;  //克隆船
+        GameObject obj = Instantiate(_Ship);  //克隆船
         obj.transform.parent = _panelBG;                    //设置船的父物体
         // Integer Range excludes the upper bound, so this is 0 or 1 and the two sides are equally
         // likely.
@@ -136,7 +136,7 @@ public class UIShopController : MonoBehaviour
             obj.transform.localPosition = new Vector3(800f, Random.Range(200, 300), 0);       //设置船的本地位置
             // Negative x scale on the other branch mirrors the sprite so it faces the way it
             // moves.
-            obj.transform.localScale = new Vector3(1f, 1f, 1f);                               //设置船的本地缩放
+            obj.transform.localScale = Vector3.one;                               //设置船的本地缩放
             float x = Random.Range(20f, 25f);
             obj.transform.DOLocalMoveX(-800, x, false).SetEase(Ease.Linear);                  //从右往左移动
             // Destroy delay equals the tween duration, so the ship is removed just as it reaches
@@ -167,9 +167,9 @@ public class UIShopController : MonoBehaviour
         for (int i = 0; i < 6; i ++)
         {
            
-            GameObject obj = Instantiate(_itemShop) as GameObject;
+            GameObject obj = Instantiate(_itemShop);
             obj.transform.parent = posWeaponGrid;
-            obj.transform.localScale = new Vector3(1f, 1f, 1f);
+            obj.transform.localScale = Vector3.one;
             obj.GetComponent<ItemTabShop>()._weaponData = CSVReader.MyWeaponData[i];
             obj.GetComponent<ItemTabShop>()._type = 1;
             obj.GetComponent<ItemTabShop>()._index = i;
@@ -204,9 +204,9 @@ public class UIShopController : MonoBehaviour
         // Seven rows, matching the length of levelTool and countTool.
         for (int i = 0; i < 7; i++)
         {
-            GameObject obj = Instantiate(_itemShop) as GameObject;
+            GameObject obj = Instantiate(_itemShop);
             obj.transform.parent = posToolGrid;
-            obj.transform.localScale = new Vector3(1f, 1f, 1f);
+            obj.transform.localScale = Vector3.one;
             obj.GetComponent<ItemTabShop>()._toolData = CSVReader.MyToolData[i];
             obj.GetComponent<ItemTabShop>()._type = 2;
             obj.GetComponent<ItemTabShop>()._index = i;
@@ -230,9 +230,9 @@ public class UIShopController : MonoBehaviour
         // Six rows, matching the length of levelFriendly.
         for (int i = 0; i < 6; i++)
         {
-            GameObject obj = Instantiate(_itemShop) as GameObject;
+            GameObject obj = Instantiate(_itemShop);
             obj.transform.parent = posFriendGrid;
-            obj.transform.localScale = new Vector3(1f, 1f, 1f);
+            obj.transform.localScale = Vector3.one;
             obj.GetComponent<ItemTabShop>()._friendData = CSVReader.MyMonsters[i];
             obj.GetComponent<ItemTabShop>()._type = 3;
             obj.GetComponent<ItemTabShop>()._index = i;
@@ -259,9 +259,9 @@ public class UIShopController : MonoBehaviour
         int[] posBoat = { 6, 7, 8, 9 };
         for (int i = 0; i < 4; i++)
         {
-            GameObject obj = Instantiate(_itemShop) as GameObject;
+            GameObject obj = Instantiate(_itemShop);
             obj.transform.parent = posBoatGrid;
-            obj.transform.localScale = new Vector3(1f, 1f, 1f);
+            obj.transform.localScale = Vector3.one;
             obj.GetComponent<ItemTabShop>()._boatData = CSVReader.MyMonsters[posBoat[i]];
             obj.GetComponent<ItemTabShop>()._type = 4;
             obj.GetComponent<ItemTabShop>()._index = i;
@@ -615,12 +615,12 @@ public class UIShopController : MonoBehaviour
     {
         if (StaticVariable._levelUnlock > 4)
         {
-            GameObject light = Instantiate(_light) as GameObject;
+            GameObject light = Instantiate(_light);
             // Above level 54 the highlight stays on the last marker, posLevel[53].
             if (StaticVariable._levelUnlock > 54)
             {
                 light.transform.parent = posLevel[53];
-                light.transform.localScale = new Vector3(1f, 1f, 1f);      
+                light.transform.localScale = Vector3.one;      
                 light.transform.localPosition = Vector3.zero;
                 // Scrolls by the marker's negative x so the highlighted level is moved into view.
                 _scrollMap.MoveRelative(new Vector3(-posLevel[53].localPosition.x, _scrollMap.transform.position.y, 0));
@@ -628,7 +628,7 @@ public class UIShopController : MonoBehaviour
             else
             {
                 light.transform.parent = posLevel[StaticVariable._levelUnlock - 1];
-                light.transform.localScale = new Vector3(1f, 1f, 1f);
+                light.transform.localScale = Vector3.one;
                 light.transform.localPosition = Vector3.zero;
                 _scrollMap.MoveRelative(new Vector3(-posLevel[StaticVariable._levelUnlock - 1].localPosition.x, _scrollMap.transform.position.y, 0));
             }
@@ -733,7 +733,7 @@ public class UIShopController : MonoBehaviour
         _storeDialog.SetActive(true);
         // While true, ShowDialogBuyCoin will not open the store again.
         isShowStore = true;
-        _storeDialog.transform.DOScale(new Vector3(1f,1f,1f),1f).SetEase(Ease.OutBack);
+        _storeDialog.transform.DOScale(Vector3.one,1f).SetEase(Ease.OutBack);
         SettingDialogStore(type);
     }
     public void HideDialogStore()
@@ -776,14 +776,14 @@ public class UIShopController : MonoBehaviour
         }
         for (int i = 0; i < numberItem; i++)
         {
-            GameObject obj = Instantiate(_itemStore) as GameObject;
+            GameObject obj = Instantiate(_itemStore);
             // Each offer is set up before it is parented, and the grid is then re-enabled to lay
             // out the new children.
             obj.GetComponent<ItemStore>().SetIcon(type,i);
             obj.GetComponent<ItemStore>()._inappController = _inappController;
             obj.GetComponent<ItemStore>().type = type;
             obj.transform.parent = _posContent;
-            obj.transform.localScale = new Vector3(1f, 1f, 1f);
+            obj.transform.localScale = Vector3.one;
         }
         _posContent.GetComponent<UIGrid>().enabled = true;
     }

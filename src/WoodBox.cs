@@ -30,7 +30,7 @@ public class WoodBox : MonoBehaviour {
 			int num_3 = Random.Range (int.Parse (arr [4]), int.Parse (arr [5]) + 1);
 			int num_4 = Random.Range (int.Parse (arr [6]), int.Parse (arr [7]) + 1);
 			int num_5 = 0;
-			GameObject drop = (GameObject)Instantiate (_prop, new Vector3 (this.transform.position.x, this.transform.position.y, -3f), this.transform.rotation);
+			GameObject drop = Instantiate (_prop, new Vector3 (this.transform.position.x, this.transform.position.y, -3f), this.transform.rotation);
 			// Out of 0-99: coins 69, tools 4, health 9, potions 14, weapons 4.
 			int ran_type = Random.Range (0, 100);
 			if (ran_type < 69) {
