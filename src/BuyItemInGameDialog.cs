@@ -38,7 +38,7 @@ public class BuyItemInGameDialog : MonoBehaviour
         "FlameThrowers",
         "Gatling Gun"
     };
-    private string[] arrNameIconTool = new string[]{
+    private string[] arrNameTool = new string[]{
         "Bomb",
         "Molotov cocktails",
         "Frost bottle",
@@ -61,7 +61,7 @@ public class BuyItemInGameDialog : MonoBehaviour
         "Perhaps the pirate is cruel but they still abide by traffic law.",
         "Electrocution all enemies below it."
     };
-    private string[] arrNameIcon = new string[]{
+    private string[] arrNameIconTool = new string[]{
         "icon_lei",
         "icon_oil",
         "icon_slow",
@@ -148,10 +148,10 @@ public class BuyItemInGameDialog : MonoBehaviour
     /// </summary>
     private void BuyTool(int index)
     {
-        _icon.spriteName = arrNameIcon[index];
+        _icon.spriteName = arrNameIconTool[index];
         _icon.MakePixelPerfect();
         _des.text = arrDesTool[index];
-        _name.text = arrNameIconTool[index];
+        _name.text = arrNameTool[index];
     }
 
     private void BuyAnger()

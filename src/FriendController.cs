@@ -186,11 +186,11 @@ public class FriendController : MonoBehaviour
             {
                 if (_type == 2)
                 {
-                    GameObject _clone1 = Instantiate(_clone, _target.transform.position, transform.rotation);
+                    GameObject clone = Instantiate(_clone, _target.transform.position, transform.rotation);
                     // Friend levels are read at _type + 2, except the type 4 bullet, which uses
                     // index 1.
-                    _clone1.GetComponent<FriendlyClone>()._Damage = ConvertVariableScreen.GetDamageBullet(_skill._attack, StaticVariable.levelFriendly[_type + 2]);
-                    _clone1.GetComponent<FriendlyClone>()._target = _target;
+                    clone.GetComponent<FriendlyClone>()._Damage = ConvertVariableScreen.GetDamageBullet(_skill._attack, StaticVariable.levelFriendly[_type + 2]);
+                    clone.GetComponent<FriendlyClone>()._target = _target;
                 }
                 else if (_type == 3)
                 {
@@ -227,9 +227,9 @@ public class FriendController : MonoBehaviour
                 if (_target != null)
                 {
                     AudioController.Play("inkBullet");
-                    GameObject _clone1 = Instantiate(_clone, new Vector3(_target.transform.position.x - 1, _target.transform.position.y, _target.transform.position.z), transform.rotation);
-                    _clone1.GetComponent<FriendlyClone>()._Damage = ConvertVariableScreen.GetDamageBullet(_skill._attack, StaticVariable.levelFriendly[_type + 2]);
-                    _clone1.GetComponent<FriendlyClone>()._target = _target;
+                    GameObject clone = Instantiate(_clone, new Vector3(_target.transform.position.x - 1, _target.transform.position.y, _target.transform.position.z), transform.rotation);
+                    clone.GetComponent<FriendlyClone>()._Damage = ConvertVariableScreen.GetDamageBullet(_skill._attack, StaticVariable.levelFriendly[_type + 2]);
+                    clone.GetComponent<FriendlyClone>()._target = _target;
                 }
             }
         }
@@ -261,11 +261,11 @@ public class FriendController : MonoBehaviour
             if (int.Parse(_myBullet._fly_to_end) == 1)
             {
                 Vector3 diference = pos - posFire.position;
-                float zRotation1 = Mathf.Atan2(diference.y, diference.x) * Mathf.Rad2Deg - 90f;
+                float zRotation = Mathf.Atan2(diference.y, diference.x) * Mathf.Rad2Deg - 90f;
                 bulletObject.GetComponent<Bullet>().isFlyToEnd = int.Parse(_myBullet._fly_to_end);
-                Vector3 bulletPos = Quaternion.AngleAxis(zRotation1, Vector3.forward) * new Vector3(0, 1, 1);
-                bulletObject.transform.rotation = Quaternion.AngleAxis(zRotation1, Vector3.forward);
-                bulletObject.GetComponent<Rigidbody2D>().AddForce(bulletPos * 1200);
+                Vector3 direction = Quaternion.AngleAxis(zRotation, Vector3.forward) * new Vector3(0, 1, 1);
+                bulletObject.transform.rotation = Quaternion.AngleAxis(zRotation, Vector3.forward);
+                bulletObject.GetComponent<Rigidbody2D>().AddForce(direction * 1200);
                 Destroy(bulletObject, 2f);
             }
         }

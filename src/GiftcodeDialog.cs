@@ -105,50 +105,50 @@ public class GiftcodeDialog : MonoBehaviour {
 			Random.Range(arrPos[index * 2].x,arrPos[index * 2 + 1].x),
 			Random.Range(arrPos[index * 2].y,arrPos[index * 2 + 1].y),0);
 
-		string[] temp = data.Split(new char[]{'_'});
+		string[] reward = data.Split(new char[]{'_'});
 
-		switch(int.Parse(temp[0]))
+		switch(int.Parse(reward[0]))
 		{
 		case 1://Gold
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_blue";
 			gift.GetComponent<GiftInGiftCode>().icon.spriteName = "coin_1";
 			gift.GetComponent<GiftInGiftCode>().icon.MakePixelPerfect();
-			gift.GetComponent<GiftInGiftCode>().count.text = temp[2] + "";
+			gift.GetComponent<GiftInGiftCode>().count.text = reward[2] + "";
 
-			StaticVariable.coin += int.Parse(temp[2]);
+			StaticVariable.coin += int.Parse(reward[2]);
 			break;
 		case 3://tool
 			
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_purple";
 			gift.GetComponent<GiftInGiftCode>().icon.spriteName = "icon_oil";
 			gift.GetComponent<GiftInGiftCode>().icon.MakePixelPerfect();
-			gift.GetComponent<GiftInGiftCode>().count.text = temp[2] + "";
+			gift.GetComponent<GiftInGiftCode>().count.text = reward[2] + "";
 
-			StaticVariable.countTool[1] += int.Parse(temp[2]);
+			StaticVariable.countTool[1] += int.Parse(reward[2]);
 			break;
 		case 4://heart
 			
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_yellow";
 			gift.GetComponent<GiftInGiftCode>().icon.spriteName = "bread";
 			gift.GetComponent<GiftInGiftCode>().icon.MakePixelPerfect();
-			gift.GetComponent<GiftInGiftCode>().count.text = temp[2] + "";
+			gift.GetComponent<GiftInGiftCode>().count.text = reward[2] + "";
 
-			StaticVariable.heart += int.Parse(temp[2]);
+			StaticVariable.heart += int.Parse(reward[2]);
 			break;
 		case 8://tool
 			
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_purple";
 			gift.GetComponent<GiftInGiftCode>().icon.spriteName = "icon_lei";
 			gift.GetComponent<GiftInGiftCode>().icon.MakePixelPerfect();
-			gift.GetComponent<GiftInGiftCode>().count.text = temp[2] + "";
+			gift.GetComponent<GiftInGiftCode>().count.text = reward[2] + "";
 
-			StaticVariable.countTool[0] += int.Parse(temp[2]);
+			StaticVariable.countTool[0] += int.Parse(reward[2]);
 			break;
 		case 10://character
 			
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_yellow";
 
-			if(temp[1] == "1"){
+			if(reward[1] == "1"){
 				gift.GetComponent<GiftInGiftCode>().icon.spriteName = "hero_skillimg2";
 				if(StaticVariable.choiceChar[1] == 0)//mở khoá tam long
 				{
@@ -173,12 +173,12 @@ public class GiftcodeDialog : MonoBehaviour {
 				}
 			}
 			gift.GetComponent<GiftInGiftCode>().icon.MakePixelPerfect();
-			gift.GetComponent<GiftInGiftCode>().count.text = temp[2] + "";
+			gift.GetComponent<GiftInGiftCode>().count.text = reward[2] + "";
 			break;
 		case 11://doi ban
 			
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_blue";
-			if(temp[1] == "2004")
+			if(reward[1] == "2004")
 			{
 				gift.GetComponent<GiftInGiftCode>().icon.spriteName = "jianke";
 				if(StaticVariable.levelFriendly[3] == 0)
@@ -186,21 +186,21 @@ public class GiftcodeDialog : MonoBehaviour {
 					StaticVariable.levelFriendly[3] = 1;
 				}
 			}
-			else if(temp[1] == "2002"){
+			else if(reward[1] == "2002"){
 				gift.GetComponent<GiftInGiftCode>().icon.spriteName = "changmao";
 				if(StaticVariable.levelFriendly[2] == 0)
 				{
 					StaticVariable.levelFriendly[2] = 1;
 				}
 			}
-			else if(temp[1] == "2001"){
+			else if(reward[1] == "2001"){
 				gift.GetComponent<GiftInGiftCode>().icon.spriteName = "zhangyu";
 				if(StaticVariable.levelFriendly[1] == 0)
 				{
 					StaticVariable.levelFriendly[1] = 1;
 				}
 			}
-			else if(temp[1] == "2005")
+			else if(reward[1] == "2005")
 			{
 				gift.GetComponent<GiftInGiftCode>().icon.spriteName = "chuangong";
 				if(StaticVariable.levelFriendly[4] == 0)
@@ -215,9 +215,9 @@ public class GiftcodeDialog : MonoBehaviour {
 			gift.GetComponent<GiftInGiftCode>().btnGift.spriteName = "iconbg_blue";
 			gift.GetComponent<GiftInGiftCode>().icon.spriteName = "tool";
 			gift.GetComponent<GiftInGiftCode>().icon.MakePixelPerfect();
-			gift.GetComponent<GiftInGiftCode>().count.text = temp[2] + "";
+			gift.GetComponent<GiftInGiftCode>().count.text = reward[2] + "";
 
-			StaticVariable.dayVip += int.Parse(temp[2]);
+			StaticVariable.dayVip += int.Parse(reward[2]);
 			break;
 		}
 	}

@@ -17,13 +17,13 @@ public class LevelSelect : MonoBehaviour {
 			// Levels up to and including _levelUnlock stay open.
 			if(level>StaticVariable._levelUnlock)
 			{
-				foreach (UISprite ddot in dots) {
-					ddot.spriteName="mainui_lu0";
+				foreach (UISprite dot in dots) {
+					dot.spriteName="mainui_lu0";
 				}
 
-				foreach(UISprite DIconBlk in iconBlack)
+				foreach(UISprite icon in iconBlack)
 				{
-					DIconBlk.color=new Color(0,0,0,1);
+					icon.color=new Color(0,0,0,1);
 				}
 
 

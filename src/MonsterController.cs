@@ -69,7 +69,7 @@ public class MonsterController : Monsters {
 	bool isAttackPlayer = true;
 	GameObject _signStop;
 	bool isStopSign;
-	PlayMakerFSM _FMS;
+	PlayMakerFSM _fsm;
 	Tween _moveTween;
 	GameObject snow;
 	GameObject _freeze;
@@ -78,16 +78,16 @@ public class MonsterController : Monsters {
 	GameObject _toolTarget;
 	// Use this for initialization
 	void Start () {
-		_FMS = GetComponent<PlayMakerFSM> ();
+		_fsm = GetComponent<PlayMakerFSM> ();
 		_animation = GetComponent<SkeletonAnimation> ();
 		_animation.state.Complete += CompleteSpineAnimation;
 		_animation.state.Event += SpineEventAnimation;
 		if (!isInsWave) {
 			transform.position = GetPosBorn(_posBorn);
 		}
-		_target = _FMS.FsmVariables.GetFsmVector3("PosTarget");
-		_speedMove = _FMS.FsmVariables.GetFsmFloat("SpeedMove");
-		_health = _FMS.FsmVariables.GetFsmFloat("Health");
+		_target = _fsm.FsmVariables.GetFsmVector3("PosTarget");
+		_speedMove = _fsm.FsmVariables.GetFsmFloat("SpeedMove");
+		_health = _fsm.FsmVariables.GetFsmFloat("Health");
 
 		if (isBoom) {
 			// Boom enemies aim at a random point rather than their own row: x in [-5.5, -3.5), y =
@@ -283,7 +283,7 @@ public class MonsterController : Monsters {
 			_health.Value -= _damage;
 			_localHealth -= _damage;
 			UpdateHealthBar();
-			_FMS.SendEvent("Hurt");
+			_fsm.SendEvent("Hurt");
 			if (isBoss) {
 				_spawnController.currentBarBoss = _localHealth;
 				_spawnController.ChangeProgress();
@@ -292,7 +292,7 @@ public class MonsterController : Monsters {
 			if (_localHealth <= 0) {
 
 			} else if (isHead && _localHealth < _healthMax / 2.0f && isThunder) {
-				_FMS.SendEvent("DestroyHead");
+				_fsm.SendEvent("DestroyHead");
 				if (!_isSheep && !isBoss) {
 					if (_skill == 0) {
 						_animation.state.SetAnimation(0, "bum", false);

@@ -201,7 +201,7 @@ public class PlayerController : MonoBehaviour {
     /// <summary>
     /// Scheduled by IDLE after 2 s; reloads automatically unless the magazine is already full.
     /// </summary>
-    void Reload1()
+    void AutoReload()
     {
         bool isCap = false;
         if (_type==0||_type==3)
@@ -220,10 +220,10 @@ public class PlayerController : MonoBehaviour {
     public void IDLE()
     {
         // Cancels pending reloads and flame ticks before rescheduling, so repeated IDLE calls
-        // leave at most one pending Reload1.
-        CancelInvoke("Reload1");
+        // leave at most one pending AutoReload.
+        CancelInvoke("AutoReload");
         CancelInvoke("FrameAttack");
-        Invoke("Reload1",2);
+        Invoke("AutoReload",2);
         switch (_type)
         {
             case 1:
@@ -261,7 +261,7 @@ public class PlayerController : MonoBehaviour {
                 _tutController.NextTutIndex(true);
             }
             _animationController.state.SetAnimation(0, "Dap bomm", false);
-            CancelInvoke("Reload1");
+            CancelInvoke("AutoReload");
         }
 
     }
@@ -287,7 +287,7 @@ public class PlayerController : MonoBehaviour {
                 // attack event fires.
                 _posAttack = gesture.position;
                 FireAnim();
-                CancelInvoke("Reload1");
+                CancelInvoke("AutoReload");
             }
         }
     }
@@ -342,12 +342,12 @@ public class PlayerController : MonoBehaviour {
                     if (int.Parse(_myBullet._fly_to_end) == 1)
                     {
                         Vector3 diference = newTarget - posFire.position;
-                        float zRotation1 = Mathf.Atan2(diference.y, diference.x) * Mathf.Rad2Deg - 90f;
+                        float zRotation = Mathf.Atan2(diference.y, diference.x) * Mathf.Rad2Deg - 90f;
                         _bullet.GetComponent<Bullet>().isFlyToEnd = int.Parse(_myBullet._fly_to_end);
-                        Vector3 bulletPos = Quaternion.AngleAxis(zRotation1, Vector3.forward) * new Vector3(0, 1, 1);
-                        _bullet.transform.rotation = Quaternion.AngleAxis(zRotation1, Vector3.forward);
+                        Vector3 direction = Quaternion.AngleAxis(zRotation, Vector3.forward) * new Vector3(0, 1, 1);
+                        _bullet.transform.rotation = Quaternion.AngleAxis(zRotation, Vector3.forward);
                         // Hero arrows are pushed with 1000, helper bullets with 1200.
-                        _bullet.GetComponent<Rigidbody2D>().AddForce(bulletPos*1000);
+                        _bullet.GetComponent<Rigidbody2D>().AddForce(direction*1000);
                         Destroy(_bullet, 2f);
                     }
                 }

@@ -187,49 +187,49 @@ public class SlotMachineController : MonoBehaviour {
         PropSlotMachine _propMachine = _gridItems[index].centeredObject.GetComponent<PropSlotMachine>();
         switch (_propMachine._type) {
             case 1:
-                GameObject _propIns = Instantiate(_prop);
-                _propIns.transform.parent = posIsn[index];
-                _propIns.transform.localPosition = Vector3.zero;
-                _propIns.transform.DOMove(_goldBtn.position, 1).OnComplete(delegate() { IncreaseValue(1, _propMachine, _propIns); });
-                _propIns.GetComponent<PropSlotMachine>()._type = 1;
-                _propIns.GetComponent<BoxCollider2D>().enabled = false;
-                _propIns.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
-                _propIns.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
+                GameObject _goldIns = Instantiate(_prop);
+                _goldIns.transform.parent = posIsn[index];
+                _goldIns.transform.localPosition = Vector3.zero;
+                _goldIns.transform.DOMove(_goldBtn.position, 1).OnComplete(delegate() { IncreaseValue(1, _propMachine, _goldIns); });
+                _goldIns.GetComponent<PropSlotMachine>()._type = 1;
+                _goldIns.GetComponent<BoxCollider2D>().enabled = false;
+                _goldIns.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
+                _goldIns.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             case 2:
-                GameObject _propIns1 = Instantiate(_prop);
-                _propIns1.transform.parent = posIsn[index];
-                _propIns1.transform.localPosition = Vector3.zero;
-                _propIns1.transform.DOMove(_shopBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(2, _propMachine, _propIns1); });
-                _propIns1.GetComponent<PropSlotMachine>()._type = 2;
-                _propIns1.GetComponent<BoxCollider2D>().enabled = false;
-                _propIns1.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
-                _propIns1.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
+                GameObject _weaponIns = Instantiate(_prop);
+                _weaponIns.transform.parent = posIsn[index];
+                _weaponIns.transform.localPosition = Vector3.zero;
+                _weaponIns.transform.DOMove(_shopBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(2, _propMachine, _weaponIns); });
+                _weaponIns.GetComponent<PropSlotMachine>()._type = 2;
+                _weaponIns.GetComponent<BoxCollider2D>().enabled = false;
+                _weaponIns.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
+                _weaponIns.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             case 3:
-                GameObject _propIns12 = Instantiate(_prop);
-                _propIns12.transform.parent = posIsn[index];
-                _propIns12.transform.localPosition = Vector3.zero;
-                _propIns12.transform.DOMove(_shopBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(3, _propMachine, _propIns12); });
-                _propIns12.GetComponent<PropSlotMachine>()._type = 3;
-                _propIns12.GetComponent<BoxCollider2D>().enabled = false;
-                _propIns12.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
-                _propIns12.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
+                GameObject _toolIns = Instantiate(_prop);
+                _toolIns.transform.parent = posIsn[index];
+                _toolIns.transform.localPosition = Vector3.zero;
+                _toolIns.transform.DOMove(_shopBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(3, _propMachine, _toolIns); });
+                _toolIns.GetComponent<PropSlotMachine>()._type = 3;
+                _toolIns.GetComponent<BoxCollider2D>().enabled = false;
+                _toolIns.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
+                _toolIns.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             case 4:
-                GameObject _propIns13 = Instantiate(_prop);
-                _propIns13.transform.parent = posIsn[index];
-                _propIns13.transform.localPosition = Vector3.zero;
+                GameObject _propsIns = Instantiate(_prop);
+                _propsIns.transform.parent = posIsn[index];
+                _propsIns.transform.localPosition = Vector3.zero;
                 // Hearts (0) fly to the heart button; anything else flies to the energy button.
                 if (_propMachine._typeChild == 0) {
-                    _propIns13.transform.DOMove(_heartBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(4, _propMachine, _propIns13); });
+                    _propsIns.transform.DOMove(_heartBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(4, _propMachine, _propsIns); });
                 }
                 else {
-                    _propIns13.transform.DOMove(_energyBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(4, _propMachine, _propIns13); });
+                    _propsIns.transform.DOMove(_energyBtn.transform.position, 1).OnComplete(delegate() { IncreaseValue(4, _propMachine, _propsIns); });
                 }
-                _propIns13.GetComponent<PropSlotMachine>()._type = 4;
-                _propIns13.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
-                _propIns13.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
+                _propsIns.GetComponent<PropSlotMachine>()._type = 4;
+                _propsIns.GetComponent<PropSlotMachine>()._typeChild = _propMachine._typeChild;
+                _propsIns.GetComponent<PropSlotMachine>()._countTxt.text = _propMachine._countTxt.text;
                 break;
             default:
                 break;
@@ -240,24 +240,24 @@ public class SlotMachineController : MonoBehaviour {
     /// Applies the reward for the flown prop, refreshes the shop UI and destroys the copy; type
     /// matches PropSlotMachine._type.
     /// </summary>
-    void IncreaseValue(int type, PropSlotMachine _gameObject, GameObject _propMachine) {
+    void IncreaseValue(int type, PropSlotMachine _propMachine, GameObject _propIns) {
         switch (type) {
             case 1:
-                StaticVariable.coin += _goldValue[_gameObject._typeChild];
+                StaticVariable.coin += _goldValue[_propMachine._typeChild];
                 break;
             case 2:
                 // The amount comes from parsing the label text set when the reels were built.
-                StaticVariable.countWeapon[_gameObject._typeChild] += int.Parse(_gameObject._countTxt.text);
+                StaticVariable.countWeapon[_propMachine._typeChild] += int.Parse(_propMachine._countTxt.text);
                 break;
             case 3:
-                StaticVariable.countTool[_gameObject._typeChild] += int.Parse(_gameObject._countTxt.text);
+                StaticVariable.countTool[_propMachine._typeChild] += int.Parse(_propMachine._countTxt.text);
                 break;
             case 4:
-                if (_gameObject._typeChild == 0) {
-                    StaticVariable.heart += int.Parse(_gameObject._countTxt.text);
+                if (_propMachine._typeChild == 0) {
+                    StaticVariable.heart += int.Parse(_propMachine._countTxt.text);
                 }
                 else {
-                    StaticVariable.energy += int.Parse(_gameObject._countTxt.text);
+                    StaticVariable.energy += int.Parse(_propMachine._countTxt.text);
                 }
                 break;
             default:
@@ -265,6 +265,6 @@ public class SlotMachineController : MonoBehaviour {
         }
         // Looks the controller up by tag instead of using the uiShopController field.
         GameObject.FindGameObjectWithTag("UIController").GetComponent<UIShopController>().RefreshCurrency();
-        Destroy(_propMachine);
+        Destroy(_propIns);
     }
 }

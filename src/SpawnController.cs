@@ -347,7 +347,7 @@ public class SpawnController : MonoBehaviour
 		_boss = CSVReader.MyBossRewardData[indexMap];
 		
 		//frist_click , second_click , drop_info , drop_num
-		string[] drop_Fist = _boss._frist_click.Split('_');
+		string[] dropFirst = _boss._frist_click.Split('_');
 		string[] dropSecond = _boss._second_click.Split('_');
 		string[] dropinfo = _boss._drop_info.Split('_');
 		string[] drop_num = _boss._drop_num.Split('_','|');
@@ -367,7 +367,7 @@ public class SpawnController : MonoBehaviour
 		// The first_click range applies only on the first clear of this boss outside endless mode.
 		// Replays and endless mode use second_click.
 		if (StaticVariable.arrBossFirst[indexMap-1] == false && GameController.isEndless == false) {
-			_count = Random.Range(int.Parse(drop_Fist[0]),int.Parse(drop_Fist[1])+1);
+			_count = Random.Range(int.Parse(dropFirst[0]),int.Parse(dropFirst[1])+1);
 		} else {
 			_count = Random.Range(int.Parse(dropSecond[0]),int.Parse(dropSecond[1])+1);
 		}
@@ -410,10 +410,10 @@ public class SpawnController : MonoBehaviour
 			CancelInvoke();
 			StopAllCoroutines();
 		}
-		GameObject go2 = GameObject.Instantiate(_chestGold);
-		go2.GetComponent<tk2dUIItem>().sendMessageTarget = this.gameObject;
-		go2.transform.DOMoveY(-1.6f,1.5f).SetEase(Ease.OutBounce);
-		go2.GetComponent<tk2dUIItem>().SendMessageOnClickMethodName = "ClickChest";
+		GameObject chest = GameObject.Instantiate(_chestGold);
+		chest.GetComponent<tk2dUIItem>().sendMessageTarget = this.gameObject;
+		chest.transform.DOMoveY(-1.6f,1.5f).SetEase(Ease.OutBounce);
+		chest.GetComponent<tk2dUIItem>().SendMessageOnClickMethodName = "ClickChest";
 	}
 	public void NextRound()
 	{

@@ -327,32 +327,32 @@ public class UIShopController : MonoBehaviour
     /*********************REFRESH********************/
     public void RefeshWeapon(int type)
     {
-        List<int> selectedWeapon = new List<int>();
+        List<int> selectedItems = new List<int>();
         ItemSelected[] _icons = null;
-        int[] weaponLevel = null;
+        int[] itemLevels = null;
         if (type == 1)
         {
-            selectedWeapon = StaticVariable.selectedWeapon;
-            weaponLevel = StaticVariable.levelWeapon;
+            selectedItems = StaticVariable.selectedWeapon;
+            itemLevels = StaticVariable.levelWeapon;
             _icons = _selectedWeapon;             //武器图标
         }
         else if (type == 2)
         {
-            selectedWeapon = StaticVariable.selectedTool;
-            weaponLevel = StaticVariable.levelTool;
+            selectedItems = StaticVariable.selectedTool;
+            itemLevels = StaticVariable.levelTool;
             _icons = _selectedTool;              //道具图标
         }
         else if (type == 3)
         {
-            selectedWeapon = StaticVariable.selectedFriend;
-            weaponLevel = StaticVariable.levelFriendly;
+            selectedItems = StaticVariable.selectedFriend;
+            itemLevels = StaticVariable.levelFriendly;
             _icons = _selectedFriends;             //士兵图标
         }
         else if (type == 4)
         {
             // Boats have no icon slots, so _icons stays null and the icon loop below is skipped.
-            weaponLevel = StaticVariable.levelBoat;
-            selectedWeapon = StaticVariable.selectedBoat;
+            itemLevels = StaticVariable.levelBoat;
+            selectedItems = StaticVariable.selectedBoat;
         }
         foreach (GameObject item in arrItem)
         {
@@ -362,17 +362,17 @@ public class UIShopController : MonoBehaviour
             // style every row. An empty list never reaches arrItem[0].
             if (item != arrItem[0] || type == 2 || type == 4)
             {
-                if (selectedWeapon.Contains(itemTab._index))
+                if (selectedItems.Contains(itemTab._index))
                     itemTab.activeIcon.SetActive(true);
                 else
                     itemTab.activeIcon.SetActive(false);
-                if (selectedWeapon.Contains(itemTab._index))
+                if (selectedItems.Contains(itemTab._index))
                 {
                     itemTab._btnEquip.GetComponent<UISprite>().spriteName = "iconbg_purple";
                     itemTab._btnEquip.GetComponent<UIButton>().normalSprite = "iconbg_purple";
                     itemTab._equipLabel.text = "Equiped";
                 }
-                else if (weaponLevel[itemTab._index] > 0)
+                else if (itemLevels[itemTab._index] > 0)
                 {
                     itemTab._btnEquip.GetComponent<UISprite>().spriteName = "iconbg_yellow";
                     itemTab._btnEquip.GetComponent<UIButton>().normalSprite = "iconbg_yellow";
@@ -389,10 +389,10 @@ public class UIShopController : MonoBehaviour
             // hidden.
             for (int i = 0; i < _icons.Length; i++)
             {
-                if (i < selectedWeapon.Count)
+                if (i < selectedItems.Count)
                 {
                     _icons[i]._icon.SetActive(true);
-                    _icons[i].Refresh(selectedWeapon[i], type);
+                    _icons[i].Refresh(selectedItems[i], type);
                 }
                 else
                     _icons[i]._icon.SetActive(false);

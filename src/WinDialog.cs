@@ -24,11 +24,11 @@ public class WinDialog : MonoBehaviour
             goldBonus = goldLevel + _uiController.goldInMap;
         }
         StaticVariable.coin += _uiController.goldInMap + goldLevel + goldBonus;
-        Sequence my = DOTween.Sequence();
+        Sequence sequence = DOTween.Sequence();
         // The three counters animate one after another, 0.7 s each.
-        my.Append(DOTween.To(UpdateCoinTxt, 0, _uiController.goldInMap, 0.7f));
-        my.Append(DOTween.To(UpdateCoinLevelTxt, 0, goldLevel , 0.7f));
-        my.Append(DOTween.To(UpdateCoinBonusTxt, 0, goldBonus, 0.7f));
+        sequence.Append(DOTween.To(UpdateCoinTxt, 0, _uiController.goldInMap, 0.7f));
+        sequence.Append(DOTween.To(UpdateCoinLevelTxt, 0, goldLevel , 0.7f));
+        sequence.Append(DOTween.To(UpdateCoinBonusTxt, 0, goldBonus, 0.7f));
         // Unlocks the next level only when this map is the highest one unlocked or just below it.
         if (StaticVariable._levelUnlock <= StaticVariable._selectMap + 1)
         {
